@@ -1,0 +1,60 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.ComponentModel;
+
+namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
+{
+       /// <summary>
+       /// Renders the cell value as a percentage bar image; the value is expected in the range 0 to
+       /// 100.
+       /// </summary>
+       public class ProgressCell : DataGridViewImageCell
+        {
+            /// <summary>
+            /// Function for drawing the progress bar
+            /// </summary>
+            protected override object GetFormattedValue(object value, int rowIndex, 
+            ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, 
+            TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                Size size = this.Size;
+                // A new bitmap is created on every format call, sized to the current cell.
+                Bitmap bmp = new Bitmap(size.Width, this.Size.Height);
+
+                try
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        double value1 = 0.0;
+                        // A value that does not parse stays 0, so the bar is empty and the text
+                        // shows "0 %".
+                        double.TryParse(this.Value.ToString(), out value1);
+                        string string1 = value1.ToString() + " %";
+
+                        Font f = new Font("Verdana", 10, FontStyle.Regular);
+                        SizeF s = g.MeasureString(string1, f);
+
+                        float iX = s.Width;
+                        float iY = g.MeasureString(string1, f).Height;
+
+                        // background
+                        g.FillRectangle(Brushes.Green, 3, 3,
+                        (float)((this.Size.Width - 6) * (value1 / 100.0)), this.Size.Height - 7);
+
+                        RectangleF rect = new RectangleF(0, 0, (float)(bmp.Width), (float)(bmp.Height));
+                        StringFormat format = new StringFormat();
+
+                        format.Alignment = StringAlignment.Center;
+
+                        g.DrawString(string1, f, Brushes.Black, rect, format);
+                        g.Dispose();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                return bmp;
+            }
+        }
+    }
