@@ -8,7 +8,7 @@ namespace torneTec.XDeskFrameLib2
     /// DefaultMember together with DispId 0 makes Components the default property. It is indexed by
     /// component name, as in DisplayHelp.
     /// </summary>
-    [ComImport, DefaultMember("Components"), TypeIdentifier, Guid("F7C2697E-FA5B-4050-AEDE-C46AD5187F67")]
+    [ComImport, DefaultMember("Components"), Guid("F7C2697E-FA5B-4050-AEDE-C46AD5187F67")]
     public interface _Application
     {
         Components Components

@@ -8,7 +8,6 @@ using System.Security;
 using torneTec.LibraryConfigurationProvider;
 using torneTec.MotionDesk.LibraryManager.Properties;
 using Microsoft.VisualBasic;
-using torneTec.MessageService;
 
 
 namespace torneTec.MotionDesk.LibraryManager
@@ -19,12 +18,12 @@ namespace torneTec.MotionDesk.LibraryManager
         // The DirectorySelectedDelegate is used to create event
         public delegate void DirectorySelectedDelegate(Object sender, DirectorySelectedEventArgs e);
 
-        LibraryConfigurationProvider libraryConfig;
+        LibraryConfigurationProvider.LibraryConfigurationProvider libraryConfig;
         public void AddNewFolderNodeToTreeView(TreeNode dirNode, string nodeName, DirectoryTree treeView)
         {
             TreeNode newNode = new TreeNode(nodeName);
 
-            imageList.Images.Add("New folder", Resources.FolderClose);
+            imageList.Images.Add("New folder", Properties.Resources.FolderClose);
             dirNode.Nodes.Add(newNode);
             // FullPath of the parent is used, so this is a real path only when the tree's root
             // text is one.
@@ -89,7 +88,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
                         // Images are keyed by folder name, so folders with the same name share one
                         // key.
-                        imageList.Images.Add(dir.Name, Resources.FolderClose);
+                        imageList.Images.Add(dir.Name, Properties.Resources.FolderClose);
                         newDirNode.ImageKey = dir.Name;
                         newDirNode.SelectedImageKey = dir.Name;
 
@@ -139,7 +138,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
         public void RefreshDisplay(String selectNode)
         {
-            libraryConfig = new LibraryConfigurationProvider();
+            libraryConfig = new LibraryConfigurationProvider.LibraryConfigurationProvider();
             Nodes.Clear();
 
             // The root's text is the library folder path, so every descendant's FullPath is a real
@@ -172,7 +171,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     TreeNode treeNode = new TreeNode();
                     treeNode.Text = Environment.SpecialFolder.Desktop.ToString();
                     treeNode.Tag = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                    imageList.Images.Add("Desktop", Resources.Desktop);
+                    imageList.Images.Add("Desktop", Properties.Resources.Desktop);
                     treeNode.ImageKey = "Desktop";
                     treeNode.SelectedImageKey = Environment.SpecialFolder.Desktop.ToString();
                     treeNode.Name = "Desktop";
@@ -193,7 +192,7 @@ namespace torneTec.MotionDesk.LibraryManager
                         }
                         else if (dis.DriveType == DriveType.Fixed)
                         {
-                            imageList.Images.Add(dis.Name, Resources.Drive);
+                            imageList.Images.Add(dis.Name, Properties.Resources.Drive);
                             newDirNode1.ImageIndex = 0;
                             newDirNode1.SelectedImageIndex = 0;
                         }
@@ -284,7 +283,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
             DirectoryInfo directoryInfo = new DirectoryInfo(dirNode.FullPath);
             DateTime mostRecentModification = directoryInfo.CreationTime;
-            imageList.Images.Add(dirNode.Name, Resources.FolderClose);
+            imageList.Images.Add(dirNode.Name, Properties.Resources.FolderClose);
             TreeNode newDirNode;
             foreach (DirectoryInfo dir in directoryInfo.GetDirectories())
             {
@@ -295,7 +294,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     if (mostRecentModification < dir.CreationTime)
                         mostRecentModification = dir.CreationTime;
 
-                    imageList.Images.Add(dir.Name, Resources.FolderClose);
+                    imageList.Images.Add(dir.Name, Properties.Resources.FolderClose);
 
                     // The child is attached before Tag is set, because FullPath is only complete
                     // once the node has a parent.

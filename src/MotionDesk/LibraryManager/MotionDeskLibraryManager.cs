@@ -62,7 +62,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
             try
             {
-                ServiceProvider provider = (ServiceProvider)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("9AA61A2F-888C-4A19-B65C-AF6F4C0C5DE4")));
+                ServiceProvider provider = new ServiceProvider();
 
                 // Failures while registering services are swallowed, so Connect still goes on to
                 // the configuration check.
@@ -114,7 +114,7 @@ namespace torneTec.MotionDesk.LibraryManager
         {
             try
             {
-                ServiceProvider provider = (ServiceProvider)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("9AA61A2F-888C-4A19-B65C-AF6F4C0C5DE4")));
+                ServiceProvider provider = new ServiceProvider();
 
                 MotionDeskUserDataObject settings = provider.GetService(typeof(IMotionDeskSettings).GUID) as MotionDeskUserDataObject;
 
@@ -210,7 +210,7 @@ namespace torneTec.MotionDesk.LibraryManager
         public bool ImportElement(string sourceFilePath, string relativeDestinationFolder, string keywords, bool isOverWrite)
         {
             bool isImported = false;
-            ServiceProvider provider = (ServiceProvider)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("9AA61A2F-888C-4A19-B65C-AF6F4C0C5DE4")));
+            ServiceProvider provider = new ServiceProvider();
 
             ILibraryBrowserSettings libraryBrowser = provider.GetService(typeof(ILibraryBrowserSettings).GUID) as ILibraryBrowserSettings;
             this.libraryConfig = new LibraryConfigurationProvider();
@@ -237,7 +237,7 @@ namespace torneTec.MotionDesk.LibraryManager
         /// <returns>keywords</returns>
         public string[] GetKeywords()
         {
-            return this.keywordManager.GetKeywords().ToArray();
+            return KeywordManager.GetKeywords().ToArray();
         }
     }   
 }

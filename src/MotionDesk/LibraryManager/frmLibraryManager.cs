@@ -1636,7 +1636,7 @@ namespace torneTec.MotionDesk.LibraryManager
             }
             else
             {
-                img = new Bitmap(Resources.DefaultPreview);
+                img = new Bitmap(Properties.Resources.DefaultPreview);
             }
 
             if (pBxPreviewImage.BackgroundImage != null)
@@ -1751,7 +1751,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
         private void frmLibraryManager_Load(object sender, EventArgs e)
         {
-            this.Icon = Resources.LibraryManager;
+            this.Icon = Properties.Resources.LibraryManager;
             groupedObject = Path.Combine(libraryConfig.CustomerObjectsLocation.ToString(), "Grouped Objects");
             // The dialog starts in whichever view the browser control was last set to.
             this.HirachicalToolStrip_MenuItem.Checked = browserControl.ContextMenuBrowserView.Checked;

@@ -12,5 +12,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         ByType = 1,
         BySize = 2,
         ByDate = 3,
+        /// <summary>No sort criterion chosen yet.</summary>
+        ENone = 4,
     }
 }

@@ -9,7 +9,6 @@ using torneTec.LibraryConfigurationProvider;
 using torneTec.MotionDesk.LibraryManager.Interfaces;
 using osg;
 using torneTec.AttributeManagement;
-using System.Text.RegularExpressions;
 
 namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 {
@@ -30,7 +29,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             libMng = new LibraryManager();
             libMngUtl = new LibraryManagerUtility();
             GroupedObjects = new List<string>();
-            libraryConfig = new LibraryConfigurationProvider();
+            libraryConfig = new LibraryConfigurationProvider.LibraryConfigurationProvider();
             grpObjectsCollections = new Dictionary<string, List<string>>();
         }
         /// <summary>
@@ -988,7 +987,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
         private LibraryManagerUtility libMngUtl;
         private LibraryManager libMng;
-        readonly LibraryConfigurationProvider libraryConfig;
+        readonly LibraryConfigurationProvider.LibraryConfigurationProvider libraryConfig;
 
         #endregion
     }

@@ -792,7 +792,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// <param name="node">The node.</param>
         /// <param name="fileName">Name of the file.</param>
         /// <returns>True if Operation completed successfuly.</returns>
-        public bool UpdateObjectNameId(string destinationFilePath, string xmlAttributes, osg.Options options, osg.Node node, string fileName)
+        public bool UpdateObjectNameId(string destinationFilePath, string xmlAttributes, Options options, Node node, string fileName)
         {
             bool result = false;
 
@@ -901,7 +901,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 // on this "$" marker.
                 string destinationFilePath = Path.Combine(destinationPath, "$" + Path.GetFileNameWithoutExtension(sourceFilePath));
                 AttributeManagerUtility attrMngUtility = new AttributeManagerUtility();
-                OptionsRef opRef = new OptionsRef(new osg.Options());
+                OptionsRef opRef = new OptionsRef(new Options());
 
                 // These plugin options must be set before readNodeFile is called, because they
                 // control how the reader loads the model.
@@ -1120,8 +1120,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 {
                     // The file is read again here to get the keywords as they are on disk, before
                     // the caller writes the edited fragment, so the two sets can be compared.
-                    osg.Options options = new osg.Options();
-                    osg.osgDB.readNodeFile(objectFilePath, options);
+                    Options options = new Options();
+                    osgDB.readNodeFile(objectFilePath, options);
                     string xmlAttributes = options.getPluginStringData("xmlAttributes");
 
                     if (!string.IsNullOrEmpty(xmlAttributes))
