@@ -3658,6 +3658,7 @@ namespace torneTec.MotionDesk.LibraryManager
                 if (string.Compare(e.Object.GetType().UnderlyingSystemType.Name.ToString(), "PgLibraryGroupedObjectAttributeSet", StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     PgLibraryGroupedObjectAttributeSet PgLibraryGroupedObjectAttributeSet = (PgLibraryGroupedObjectAttributeSet)e.Object;
+                    GroupedObjNamePropertyChanged(e, PgLibraryGroupedObjectAttributeSet);
                     PgAttributeSet attr = (PgAttributeSet)e.Object;
                     atrSet = attr.Parent;
                     rotateMatrix.makeRotate(osg.osg.DegreesToRadians(PgLibraryGroupedObjectAttributeSet.XRotation),
@@ -3684,6 +3685,7 @@ namespace torneTec.MotionDesk.LibraryManager
                 else
                 {
                     PgLibraryManagerObjectAttributeSet PgDynamicModelobjectAttributeSet = (PgLibraryManagerObjectAttributeSet)e.Object;
+                    SimpleObjNamePropertyChanged(e, PgDynamicModelobjectAttributeSet);
                     PgAttributeSet attr = (PgAttributeSet)e.Object;
                     atrSet = attr.Parent;
                     rotateMatrix.makeRotate(osg.osg.DegreesToRadians(PgDynamicModelobjectAttributeSet.XRotation),
