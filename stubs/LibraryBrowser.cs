@@ -66,14 +66,10 @@ namespace torneTec.LibraryBrowser
 
         public bool IsUpdateRequired { get; set; }
 
+        /// <summary>Empties the selection; the nodes keep their colours until LowlightNode.</summary>
         public void ClearSelNodes()
         {
-            foreach (TreeNode node in new List<TreeNode>(selNodes.Keys))
-            {
-                LowlightNode(node);
-            }
             selNodes.Clear();
-            AfterSelNodeChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public void SelectNode(TreeNode node, bool raiseEvents)
@@ -146,6 +142,24 @@ namespace torneTec.LibraryBrowser
                 selNodes[node] = new TreeNodeMultiSelectWrapper(node);
                 SelNode = node;
             }
+        }
+
+        /// <summary>The shortcut keys of the view's context menu work while the view has the focus.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (ContextMenuStrip != null)
+            {
+                foreach (ToolStripItem item in ContextMenuStrip.Items)
+                {
+                    ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                    if (menuItem != null && menuItem.Enabled && menuItem.ShortcutKeys == keyData && keyData != Keys.None)
+                    {
+                        menuItem.PerformClick();
+                        return true;
+                    }
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
@@ -230,7 +244,7 @@ namespace torneTec.MotionDesk.LibraryBrowser
 
             LibBrowserHirarchicalView = CreateView("LibBrowserHirarchicalView");
             LibBrowserFlatView = CreateView("LibBrowserFlatView");
-            ContextMenuBrowserView = new ToolStripMenuItem("Hierarchical View") { CheckOnClick = true, Checked = true };
+            ContextMenuBrowserView = new ToolStripMenuItem("Hierarchical View") { CheckOnClick = true, Checked = true, ShortcutKeys = Keys.F7 };
             m_ContextMenuStrip = new ContextMenuStrip();
             m_ContextMenuStrip.Items.Add(ContextMenuBrowserView);
             LibBrowserFlatView.ContextMenuStrip = m_ContextMenuStrip;
@@ -265,6 +279,7 @@ namespace torneTec.MotionDesk.LibraryBrowser
             TreeViewMultiSelect view = hierarchical ? LibBrowserHirarchicalView : LibBrowserFlatView;
             view.BeginUpdate();
             view.SelNodes.Clear();
+            view.SelectedNode = null;
             view.Nodes.Clear();
             view.ImageList.Images.Clear();
             AddDefaultImages(view.ImageList);

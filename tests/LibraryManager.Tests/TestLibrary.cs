@@ -56,6 +56,47 @@ namespace LibraryManager.Tests
             }
         }
 
+        /// <summary>Imports a data file into a folder of the customer library, as the automation call does.</summary>
+        public string Import(torneTec.MotionDesk.LibraryManager.MotionDeskLibraryManager component, string file, string folder, string keywords)
+        {
+            string destination = Path.Combine(Customer, folder);
+            Directory.CreateDirectory(destination);
+            Assert.True(component.ImportElement(Data(file), destination, keywords, false));
+            return Path.Combine(destination, "$" + Path.GetFileNameWithoutExtension(file));
+        }
+
+        /// <summary>Creates a group and adds the objects (their folders) to it, as the Add To Group dialog does.</summary>
+        public string Group(string name, params string[] objectFolders)
+        {
+            torneTec.MotionDesk.LibraryManager.ClassLibrary.GroupManager groups = new torneTec.MotionDesk.LibraryManager.ClassLibrary.GroupManager();
+            string file = Customer + "\\Grouped Objects\\$" + name + "\\" + name + ".DAE";
+            Assert.True(groups.AddGroup(file) && torneTec.MotionDesk.LibraryManager.ClassLibrary.LibraryManagerUtility.CreateImportNote(file, string.Empty, string.Empty));
+            string folder = Path.GetFullPath(Path.GetDirectoryName(file));
+            Assert.True(groups.AssignToGroup(torneTec.MotionDesk.LibraryManager.ClassLibrary.LibraryManagerUtility.GetDaeFilePathFromFolder(folder),
+                objectFolders.Select(torneTec.MotionDesk.LibraryManager.ClassLibrary.LibraryManagerUtility.GetDaeFilePathFromFolder).ToList()));
+            return folder;
+        }
+
+        /// <summary>A private field of a form.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>A key pressed while the control has the focus.</summary>
+        public static void Press(Control control, Keys key)
+        {
+            Message message = Message.Create(control.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+            control.PreProcessMessage(ref message);
+        }
+
+        /// <summary>A key typed into the control (its KeyDown handlers run).</summary>
+        public static void KeyDown(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
         /// <summary>Runs check on the first open form of type T once it shows, then closes every form it opened.</summary>
         public static void WhenShown<T>(Action<T> check) where T : Form
         {
