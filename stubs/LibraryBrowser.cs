@@ -82,8 +82,14 @@ namespace torneTec.LibraryBrowser
             SelNode = node;
             HighlightNode(node);
             selecting = true;
-            SelectedNode = node;
-            selecting = false;
+            try
+            {
+                SelectedNode = node;
+            }
+            finally
+            {
+                selecting = false;
+            }
             AfterSelNodeChanged?.Invoke(this, EventArgs.Empty);
             if (raiseEvents)
             {
@@ -181,6 +187,17 @@ namespace torneTec.LibraryBrowser
                 AfterSelNodeChanged?.Invoke(this, EventArgs.Empty);
             }
             base.OnBeforeSelect(e);
+        }
+
+        /// <summary>A right click on a node outside the selection selects that node alone.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            TreeNode node = GetNodeAt(e.X, e.Y);
+            if (e.Button == MouseButtons.Right && node != null && !selNodes.ContainsKey(node))
+            {
+                SelectedNode = node;
+            }
+            base.OnMouseDown(e);
         }
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
@@ -495,14 +512,22 @@ namespace torneTec.MotionDesk.LibraryBrowser
             {
                 return DefaultImageKey;
             }
-            if (!view.ImageList.Images.ContainsKey(folder))
+            try
             {
-                using (Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(preview))))
+                if (!view.ImageList.Images.ContainsKey(folder))
                 {
-                    view.ImageList.Images.Add(folder, new Bitmap(image, view.ImageList.ImageSize));
+                    using (Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(preview))))
+                    {
+                        view.ImageList.Images.Add(folder, new Bitmap(image, view.ImageList.ImageSize));
+                    }
                 }
+                return folder;
             }
-            return folder;
+            catch (Exception)
+            {
+                // A preview that is not an image shows the default image.
+                return DefaultImageKey;
+            }
         }
 
         private static void AddDefaultImages(ImageList images)

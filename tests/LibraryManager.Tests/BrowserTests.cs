@@ -20,12 +20,6 @@ namespace LibraryManager.Tests
 
         public void Dispose() => library.Dispose();
 
-        private static TreeNode Child(TreeNode parent, string text)
-        {
-            parent.Expand();
-            return parent.Nodes.Cast<TreeNode>().Single(n => n.Text == text);
-        }
-
         [Fact]
         public void Browse_ShowsFoldersObjectsAndGroups_SelectsObjects_AndSwitchesViews()
         {
@@ -34,8 +28,7 @@ namespace LibraryManager.Tests
             library.Import(component, "Cube.dae", "Trucks", "blue");
             library.Group("Pair", cube, tree);
 
-            bool checkedAll = false;
-            TestLibrary.WhenShown<frmLibraryManager>(form =>
+            TestLibrary.InDialog(component, form =>
             {
                 var view = form.browserControl.LibBrowserHirarchicalView;
                 TreeNode customer = view.Nodes[1];
@@ -43,10 +36,10 @@ namespace LibraryManager.Tests
                 customer.Expand();
                 Assert.Equal(new[] { "Cars", "Grouped Objects", "Trucks" }, customer.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-                TreeNode cubeNode = Child(Child(customer, "Cars"), "Cube");
+                TreeNode cubeNode = TestLibrary.Child(TestLibrary.Child(customer, "Cars"), "Cube");
                 Assert.Equal(cube, cubeNode.Tag);
                 Assert.Equal("Cube.dae", cubeNode.Name);
-                TreeNode group = Child(form.browserControl.GroupedNode, "Pair");
+                TreeNode group = TestLibrary.Child(form.browserControl.GroupedNode, "Pair");
                 group.Expand();
                 Assert.Equal(new[] { "Cube", "Tree" }, group.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(tree, group.Nodes[1].Tag);
@@ -56,10 +49,10 @@ namespace LibraryManager.Tests
                 Assert.NotNull(form.xGrid.SelectedObjects);
                 Assert.True(TestLibrary.Field<Button>(form, "btnUpdate").Enabled);
                 Assert.True(TestLibrary.Field<Button>(form, "btnExportObject").Enabled);
-                view.SelectNode(Child(cubeNode.Parent, "Tree"), true);
+                view.SelectNode(TestLibrary.Child(cubeNode.Parent, "Tree"), true);
                 Assert.Equal(2, view.SelNodes.Count);
 
-                view.SelectedNode = Child(customer, "Trucks");
+                view.SelectedNode = TestLibrary.Child(customer, "Trucks");
                 Assert.False(TestLibrary.Field<Button>(form, "btnUpdate").Enabled);
                 Assert.Null(form.pBxPreviewImage.BackgroundImage);
 
@@ -69,10 +62,7 @@ namespace LibraryManager.Tests
                 Assert.Equal(new[] { "Cube", "Cube", "Pair", "Tree" }, form.browserControl.LibBrowserFlatView.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
                 form.browserControl.ContextMenuBrowserView.PerformClick();
                 Assert.True(form.browserControl.LibBrowserHirarchicalView.Visible);
-                checkedAll = true;
             });
-            component.OnTest();
-            Assert.True(checkedAll);
         }
 
         [Fact]
@@ -81,8 +71,7 @@ namespace LibraryManager.Tests
             library.Import(component, "Cube.dae", "Cars", "red;fast");
             library.Import(component, "Tree.wrl", "Cars", "green");
 
-            bool checkedAll = false;
-            TestLibrary.WhenShown<frmLibraryManager>(form =>
+            TestLibrary.InDialog(component, form =>
             {
                 var browser = form.browserControl;
                 browser.cmbsearch.Text = "fast";
@@ -91,13 +80,10 @@ namespace LibraryManager.Tests
                 Assert.Equal(new[] { "Cube" }, cars.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
                 browser.btnSearchClear.PerformClick();
-                cars = Child(browser.LibBrowserHirarchicalView.Nodes[1], "Cars");
+                cars = TestLibrary.Child(browser.LibBrowserHirarchicalView.Nodes[1], "Cars");
                 cars.Expand();
                 Assert.Equal(new[] { "Cube", "Tree" }, cars.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                checkedAll = true;
             });
-            component.OnTest();
-            Assert.True(checkedAll);
 
             string[] history = null;
             TestLibrary.WhenShown<frmLibraryManager>(form => history = form.browserControl.cmbsearch.Items.Cast<string>().ToArray());

@@ -97,7 +97,7 @@ namespace LibraryManager.Tests
                 .Invoke(control, new object[] { new KeyEventArgs(key) });
         }
 
-        /// <summary>Runs check on the first open form of type T once it shows, then closes every form it opened.</summary>
+        /// <summary>Runs check on the first open form of type T once it shows, then closes it.</summary>
         public static void WhenShown<T>(Action<T> check) where T : Form
         {
             Timer timer = new Timer { Interval = 200 };
@@ -118,6 +118,72 @@ namespace LibraryManager.Tests
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Opens the Library Manager dialog from the menu and runs check in it; its failures fail the test.</summary>
+        public static void InDialog(torneTec.MotionDesk.LibraryManager.MotionDeskLibraryManager component, Action<torneTec.MotionDesk.LibraryManager.frmLibraryManager> check)
+        {
+            Exception failure = null;
+            bool ran = false;
+            WhenShown<torneTec.MotionDesk.LibraryManager.frmLibraryManager>(form =>
+            {
+                try
+                {
+                    check(form);
+                    ran = true;
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            component.OnTest();
+            if (failure != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            }
+            Assert.True(ran);
+        }
+
+        /// <summary>The child node with this text, after expanding the parent.</summary>
+        public static TreeNode Child(TreeNode parent, string text)
+        {
+            parent.Expand();
+            return parent.Nodes.Cast<TreeNode>().Single(n => n.Text == text);
+        }
+
+        /// <summary>Edits a property in the grid as the user does: the grid item takes the value and the grid reports it.</summary>
+        public static void EditProperty(torneTec.Visualization.PropertyGrid.XGrid xGrid, string property, object value)
+        {
+            GridItem root = xGrid.Grid.SelectedGridItem;
+            while (root.Parent != null)
+            {
+                root = root.Parent;
+            }
+            GridItem item = All(root).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == property);
+            object oldValue = item.Value;
+            item.PropertyDescriptor.SetValue(item.Parent.Value ?? xGrid.SelectedObjects[0], value);
+            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(xGrid.Grid, new object[] { new PropertyValueChangedEventArgs(item, oldValue) });
+        }
+
+        private static System.Collections.Generic.IEnumerable<GridItem> All(GridItem item)
+        {
+            yield return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                foreach (GridItem descendant in All(child))
+                {
+                    yield return descendant;
+                }
+            }
+        }
+
+        /// <summary>Raises the view's AfterLabelEdit as ending a label edit with this text does.</summary>
+        public static void EndLabelEdit(TreeView view, TreeNode node, string label)
+        {
+            typeof(TreeView).GetMethod("OnAfterLabelEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(view, new object[] { new NodeLabelEditEventArgs(node, label) });
         }
     }
 

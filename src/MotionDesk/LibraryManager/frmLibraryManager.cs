@@ -717,7 +717,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     bool isAdded = false;
                     // Entry paths are made relative to the customer root, so the package keeps the
                     // folder layout below it. Paths outside that root keep their full text.
-                    string path = filePath.Replace(libraryConfig.CustomerObjectsLocation + "\\", "");
+                    string path = filePath.Replace(libraryConfig.CustomerObjectsLocation + Path.DirectorySeparatorChar, "");
                     this.importObjectLst.Add(filePath);
 
                     if (!zipFilePackage.ContainsEntry(filePath))
@@ -2890,7 +2890,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     {
                         // In the flat view a group is recognised by its tag being exactly Grouped
                         // Objects\$<text>.
-                        if (node.Node.Tag.ToString().Equals(this.groupedObject + "\\$" + node.Node.Text))
+                        if (node.Node.Tag.ToString().Equals(Path.Combine(this.groupedObject, "$" + node.Node.Text)))
                         {
                             referecedNodes.Add(node.Node);
                         }

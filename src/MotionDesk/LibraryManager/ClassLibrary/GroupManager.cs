@@ -810,9 +810,9 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     "instance_node").Select(x => x.Attribute("url").Value).ToList();
                 foreach (string objFilePath in objFilePaths)
                 {
-                    // The file name part is cut off at the last backslash, and "%20" is decoded,
+                    // The file name part is cut off, and "%20" is decoded,
                     // which gives the folder of each referenced object.
-                    RefObjectsList.Add(objFilePath.Remove(objFilePath.LastIndexOf('\\')).Replace("%20", " "));
+                    RefObjectsList.Add(Path.GetDirectoryName(objFilePath).Replace("%20", " "));
                 }
                 return RefObjectsList;
             }

@@ -54,7 +54,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             this.pgStaticObjectAttributeSet = new List<PgLibraryManagerObjectAttributeSet>();
             this.pgGroupedObjectAttributeSet = new List<PgLibraryGroupedObjectAttributeSet>();
             this.pgChildElementAttributeSet = new List<PgChildElementAttributeSet>();
-            this.groupedObjectSelected = this.libraryConfig.CustomerObjectsLocation + @"\Grouped Objects";
+            this.groupedObjectSelected = Path.Combine(this.libraryConfig.CustomerObjectsLocation, "Grouped Objects");
             this.renameObjectsDic = new Dictionary<string, string>();
             this.customerObjectRootPath = this.libraryConfig.CustomerObjectsLocation;
         }

@@ -141,8 +141,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         }
 
         /// <summary>
-        /// The new name replaces the last path segment; the path must contain a backslash or
-        /// Substring throws and false is returned.
+        /// The new name replaces the last path segment.
         /// </summary>
         public static bool Rename(string path, string name)
         {
@@ -152,7 +151,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (!string.IsNullOrEmpty(path) && !string.IsNullOrEmpty(name))
                 {
-                    basePath = path.Substring(0, path.LastIndexOf("\\"));
+                    basePath = Path.GetDirectoryName(path);
 
                     if (IsFolder(path))
                     {
@@ -200,7 +199,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 // Every argument must be non-empty or the result is false.
                 if (!string.IsNullOrEmpty(sourcepath) && !string.IsNullOrEmpty(destPath) && !string.IsNullOrEmpty(name))
                 {
-                    basePath = destPath.Substring(0, destPath.LastIndexOf("\\"));
+                    basePath = Path.GetDirectoryName(destPath);
                     DirectoryInfo dir = new DirectoryInfo(sourcepath);
                     DirectoryInfo[] subDir = dir.GetDirectories();
                     FileInfo[] files = dir.GetFiles();
