@@ -34,6 +34,20 @@ namespace torneTec.LibraryBrowser
         anyNode,
     }
 
+    /// <summary>Passes an unhandled help request (F1) on to the parent controls, as Windows does.</summary>
+    public static class HelpRequests
+    {
+        private static readonly System.Reflection.MethodInfo Raise = typeof(Control).GetMethod("OnHelpRequested", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+        public static void Bubble(Control control, HelpEventArgs hevent)
+        {
+            for (Control parent = control.Parent; parent != null && !hevent.Handled; parent = parent.Parent)
+            {
+                Raise.Invoke(parent, new object[] { hevent });
+            }
+        }
+    }
+
     public class TreeNodeMultiSelectWrapper
     {
         public TreeNodeMultiSelectWrapper(TreeNode node)
@@ -187,6 +201,13 @@ namespace torneTec.LibraryBrowser
                 AfterSelNodeChanged?.Invoke(this, EventArgs.Empty);
             }
             base.OnBeforeSelect(e);
+        }
+
+        /// <summary>An unhandled help request (F1) goes on to the parent controls.</summary>
+        protected override void OnHelpRequested(HelpEventArgs hevent)
+        {
+            base.OnHelpRequested(hevent);
+            HelpRequests.Bubble(this, hevent);
         }
 
         /// <summary>A right click on a node outside the selection selects that node alone.</summary>

@@ -15,13 +15,14 @@ namespace LibraryManager.Tests
     {
         private readonly TestLibrary library = new TestLibrary();
         private readonly MotionDeskLibraryManager component = new MotionDeskLibraryManager();
+        private readonly TestApplication application = new TestApplication();
         private readonly string cube;
         private readonly string tree;
         private readonly string group;
 
         public OperationsTests()
         {
-            component.Connect(new TestApplication());
+            component.Connect(application);
             cube = library.Import(component, "Cube.dae", "Cars", "red");
             tree = library.Import(component, "Tree.wrl", "Cars", "green");
             group = library.Group("Pair", cube, tree);
@@ -173,6 +174,130 @@ namespace LibraryManager.Tests
             });
             Assert.Equal(0, MessageWrapper.PendingAnswers);
             Assert.True(Directory.Exists(tree));
+        }
+    
+        [Fact]
+        public void CutCopyPaste_IntoAnotherFolder_AsksBeforeOverwriting()
+        {
+            string trucks = Path.Combine(library.Customer, "Trucks");
+            Directory.CreateDirectory(trucks);
+            TestLibrary.InDialog(component, form =>
+            {
+                var view = form.browserControl.LibBrowserHirarchicalView;
+                view.Focus();
+                view.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
+                TestLibrary.Press(view, Keys.Control | Keys.C);
+                view.SelectedNode = TestLibrary.Child(view.Nodes[1], "Trucks");
+                TestLibrary.Press(view, Keys.Control | Keys.V);
+                Assert.Equal("%Customer_Objects%" + Path.Combine(trucks, "$Cube", "Cube.dae").Substring(library.Customer.Length), Attribute(Path.Combine(trucks, "$Cube", "Cube.dae"), "file_path"));
+                Assert.True(Directory.Exists(cube));
+                File.WriteAllText(Path.Combine(trucks, "$Cube", "Imported.xml"), "<Info><DateTime>kept</DateTime></Info>");
+
+                view.SelectedNode = TestLibrary.Child(Cars(form), "Tree");
+                TestLibrary.Press(view, Keys.Control | Keys.X);
+                view.SelectedNode = TestLibrary.Child(view.Nodes[1], "Trucks");
+                TestLibrary.Press(view, Keys.Control | Keys.V);
+                Assert.True(File.Exists(Path.Combine(trucks, "$Tree", "Tree.DAE")));
+                Assert.False(Directory.Exists(tree));
+
+                view.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
+                TestLibrary.Press(view, Keys.Control | Keys.X);
+                view.SelectedNode = TestLibrary.Child(view.Nodes[1], "Trucks");
+                MessageWrapper.QueueAnswers("No");
+                TestLibrary.Press(view, Keys.Control | Keys.V);
+            });
+            Assert.Equal(0, MessageWrapper.PendingAnswers);
+            Assert.True(Directory.Exists(cube));
+            Assert.Contains("kept", File.ReadAllText(Path.Combine(trucks, "$Cube", "Imported.xml")));
+        }
+    
+        [Fact]
+        public void ExportObjects_WritesTheSelectedGroupAndItsReferencedObjects()
+        {
+            string package = Path.Combine(library.Root, "export.mtx");
+            TestLibrary.InDialog(component, form =>
+            {
+                var view = form.browserControl.LibBrowserHirarchicalView;
+                TreeNode pair = TestLibrary.Child(form.browserControl.GroupedNode, "Pair");
+                pair.Expand();
+                view.SelectedNode = pair;
+                TestLibrary.AnswerFileDialog(package);
+                TestLibrary.Field<Button>(form, "btnExportObject").PerformClick();
+            });
+            using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(package))
+            {
+                string[] entries = zip.Entries.Select(e => e.FileName).ToArray();
+                Assert.Contains("Grouped Objects/$Pair/Pair.DAE", entries);
+                Assert.Contains("Cars/$Cube/Cube.dae", entries);
+                Assert.Contains("Cars/$Tree/Tree.DAE", entries);
+                Assert.Contains("Cars/$Tree/Imported.xml", entries);
+            }
+        }
+    
+        [Fact]
+        public void AddToGroup_CreatesAGroup_AndAddsTheSelectedObjects()
+        {
+            string[] groups = null;
+            TestLibrary.InDialog(component, form =>
+            {
+                var view = form.browserControl.LibBrowserHirarchicalView;
+                view.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
+                TestLibrary.WhenShown<GroupManagerDlg>(dialog =>
+                {
+                    groups = TestLibrary.Field<CheckedListBox>(dialog, "chkLstBx").Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                    TestLibrary.Field<TextBox>(dialog, "txtCreateNewGroup").Text = "Solo";
+                    TestLibrary.Field<Button>(dialog, "btnAdd").PerformClick();
+                    TestLibrary.Field<Button>(dialog, "btnApply").PerformClick();
+                });
+                TestLibrary.Field<ToolStripMenuItem>(form, "AddToGroup").PerformClick();
+                TreeNode soloNode = TestLibrary.Child(form.browserControl.GroupedNode, "Solo");
+                soloNode.Expand();
+                Assert.Equal(new[] { "Cube" }, soloNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+            Assert.Equal(new[] { "Pair" }, groups);
+            string solo = Path.Combine(library.Customer, "Grouped Objects", "$Solo");
+            string file = Path.Combine(solo, "Solo.DAE");
+            Assert.True(File.Exists(Path.Combine(solo, "Preview.png")) && File.Exists(Path.Combine(solo, "ToolTip.png")) && File.Exists(Path.Combine(solo, "Imported.xml")));
+            Assert.Equal("1", Attribute(file, "child_count"));
+            string sid = Attribute(file, "child_ids");
+            Assert.Equal("Cube", Attribute(file, sid + "_name"));
+            Assert.Equal("0 0 0", Attribute(file, sid + "_position"));
+            Assert.Equal(new[] { Path.Combine(cube, "Cube.dae") }, References(solo));
+        }
+    
+        [Fact]
+        public void Help_AsksTheHostForEachPanelsTopic()
+        {
+            var topics = new System.Collections.Generic.List<int>();
+            TestLibrary.InDialog(component, form =>
+            {
+                TestLibrary.F1(form.browserControl.LibBrowserHirarchicalView);
+                topics.Add(application.LastHelpTopic);
+                TestLibrary.F1(form.xGrid);
+                topics.Add(application.LastHelpTopic);
+                TestLibrary.Field<ToolStripMenuItem>(form, "aboutLibraryManager").PerformClick();
+                topics.Add(application.LastHelpTopic);
+
+                form.browserControl.LibBrowserHirarchicalView.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
+                TestLibrary.WhenShown<GroupManagerDlg>(dialog =>
+                {
+                    TestLibrary.Press(dialog, Keys.F1);
+                    topics.Add(application.LastHelpTopic);
+                });
+                TestLibrary.Field<ToolStripMenuItem>(form, "AddToGroup").PerformClick();
+
+                TestLibrary.WhenShown<ImportObjectDlg>(dialog =>
+                {
+                    TestLibrary.F1(dialog);
+                    topics.Add(application.LastHelpTopic);
+                    Button selectFiles = TestLibrary.Field<Button>(dialog, "btnSelectFiles");
+                    selectFiles.Focus();
+                    TestLibrary.F1(dialog);
+                    topics.Add(application.LastHelpTopic);
+                });
+                TestLibrary.Field<Button>(form, "btnImportObjects").PerformClick();
+            });
+            Assert.Equal(new[] { 29400, 29500, 29500, 29504, 29501, 29502 }, topics);
         }
     }
 }

@@ -113,8 +113,40 @@ namespace LibraryManager.Tests
                     }
                     finally
                     {
-                        form.Close();
+                        // The form's own one-shot timers (such as reselecting a node after an
+                        // expand) run out before it closes.
+                        Timer close = new Timer { Interval = 700 };
+                        close.Tick += (sender, args) =>
+                        {
+                            close.Stop();
+                            form.Close();
+                        };
+                        close.Start();
                     }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>F1 on the control: its help request goes up to the first handler.</summary>
+        public static void F1(Control control)
+        {
+            typeof(Control).GetMethod("OnHelpRequested", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new HelpEventArgs(System.Drawing.Point.Empty) });
+        }
+
+        /// <summary>Answers the next file dialog with this file name and its Save or Open button.</summary>
+        public static void AnswerFileDialog(string fileName)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("CommonDialog"));
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList && c.GetType() == typeof(ComboBox)).Text = fileName;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
                 }
             };
             timer.Start();

@@ -28,7 +28,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         public static List<string> overWrittenFiles = new List<string>();
 
         /// <summary>
-        /// Filled by Paste when an object is pasted into its own folder; also never cleared here.
+        /// Filled by Paste when an object is pasted into its own folder or its overwrite is declined;
+        /// also never cleared here.
         /// </summary>
         public static List<string> failedObjects = new List<string>();
 
@@ -292,7 +293,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (selection != null && selection.Count > 0)
                 {
-                    Clipboard.SetDataObject(selection, true);
+                    Clipboard.SetDataObject(new DataObject(typeof(ArrayList).FullName, selection.Clone()), true);
                 }
             }
             catch (NullReferenceException )
@@ -380,6 +381,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                                 else
                                 {
                                     failSelection.Add(selectionObject);
+                                    failedObjects.Add(selectionObject);
                                 }
                             }                            
                             else 
@@ -395,7 +397,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     // The clipboard is replaced with the objects left in this list, so the paste
                     // can be repeated.
                     Clipboard.Clear();
-                    Clipboard.SetDataObject(failSelection);
+                    Clipboard.SetDataObject(new DataObject(typeof(ArrayList).FullName, failSelection));
                 }
                 return status;
             }
