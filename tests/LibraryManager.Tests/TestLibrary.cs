@@ -119,13 +119,27 @@ namespace LibraryManager.Tests
                         close.Tick += (sender, args) =>
                         {
                             close.Stop();
-                            form.Close();
+                            if (form.Visible)
+                            {
+                                form.Close();
+                            }
                         };
                         close.Start();
                     }
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Lets the forms' timers run for a while, as time passes between a user's clicks.</summary>
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         /// <summary>F1 on the control: its help request goes up to the first handler.</summary>

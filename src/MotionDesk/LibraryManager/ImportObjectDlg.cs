@@ -1167,15 +1167,15 @@ namespace torneTec.MotionDesk.LibraryManager
                 if (sourcePath.Contains("$"))
                 {
                     pathToExtendFrom = sourcePath.Substring(0, sourcePath.IndexOf("$"));
-                    pathToExtendFrom = pathToExtendFrom.Substring(0, pathToExtendFrom.LastIndexOf("\\"));
+                    pathToExtendFrom = pathToExtendFrom.Substring(0, pathToExtendFrom.LastIndexOf(Path.DirectorySeparatorChar));
                 }
                 else
                 {
-                    pathToExtendFrom = sourcePath.Substring(0, sourcePath.LastIndexOf("\\"));
+                    pathToExtendFrom = sourcePath.Substring(0, sourcePath.LastIndexOf(Path.DirectorySeparatorChar));
                 }
 
                 //First trim the extra spaces in path.
-                string[] strDirName = pathToExtendFrom.Trim().Split('\\');
+                string[] strDirName = pathToExtendFrom.Trim().Split(Path.DirectorySeparatorChar);
                 // Without a root name, the whole path after the drive colon is used. For example,
                 // "C:\Data\Models" becomes "\Data\Models". A path with no colon throws and returns
                 // empty.
@@ -1199,9 +1199,9 @@ namespace torneTec.MotionDesk.LibraryManager
                     // When the root is the last segment and occurs only once, the result is just
                     // "\Models", which the removal below shortens to "". Files lying directly in
                     // the root go to %Customer_Objects% itself.
-                    if (selectedRootNode == pathToExtendFrom.Substring(pathToExtendFrom.LastIndexOf("\\")).Replace("\\", string.Empty) && (rootCount == 1))
+                    if (selectedRootNode == pathToExtendFrom.Substring(pathToExtendFrom.LastIndexOf(Path.DirectorySeparatorChar)).Replace(Path.DirectorySeparatorChar.ToString(), string.Empty) && (rootCount == 1))
                     {
-                        destinationPath = pathToExtendFrom.Substring(pathToExtendFrom.LastIndexOf("\\"), pathToExtendFrom.Length-pathToExtendFrom.LastIndexOf("\\"));
+                        destinationPath = pathToExtendFrom.Substring(pathToExtendFrom.LastIndexOf(Path.DirectorySeparatorChar), pathToExtendFrom.Length-pathToExtendFrom.LastIndexOf(Path.DirectorySeparatorChar));
                     }
                     else
                     {
@@ -1210,7 +1210,7 @@ namespace torneTec.MotionDesk.LibraryManager
                         // first match on.
                         for (int cnt = selectedIndx; cnt < strDirName.Count(); cnt++)
                         {
-                            destinationPath = destinationPath + "\\" + strDirName[cnt].ToString();
+                            destinationPath = destinationPath + Path.DirectorySeparatorChar + strDirName[cnt].ToString();
 
                         }
                     }
@@ -2512,7 +2512,7 @@ namespace torneTec.MotionDesk.LibraryManager
             this.Text = "Import Object Configuration";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ImportObjectDlg_FormClosing);
             this.Load += new System.EventHandler(this.ImportObjectDlg_Load);
-            this.ResizeEnd += new System.EventHandler(this.TxtCreateNewKey_TextChanged);
+            this.ResizeEnd += new System.EventHandler(this.ImportObjectDlg_ResizeEnd);
             this.Resize += new System.EventHandler(this.ImportObjectDlg_Resize);
             this.panelBottom.ResumeLayout(false);
             this.panelBottom.PerformLayout();

@@ -15,7 +15,7 @@ namespace torneTec.MotionDesk.LibraryManager
     /// </summary>
     public class ObjectsDirectory : Form
     {
-        public DirectoryTree dirCutomerObjects;
+        public FolderTree dirCutomerObjects;
         public CheckBox chkImportReccursive;
         public CheckBox chkImportSubFolders;
         public Button btnNewFolder;
@@ -27,6 +27,9 @@ namespace torneTec.MotionDesk.LibraryManager
             this.InitializeComponent();
             this.AutoScaleMode = AutoScaleMode.Font;
             this.OkorCancel = Constants.Cancel;
+            // The library folders' paths are the nodes' full paths, so they join with the
+            // platform's separator.
+            this.dirCutomerObjects.PathSeparator = Path.DirectorySeparatorChar.ToString();
         }
 
         /// <summary>
@@ -40,6 +43,8 @@ namespace torneTec.MotionDesk.LibraryManager
         public void PopulateDirectoryView()
         {
             this.dirCutomerObjects.Nodes.Clear();
+            // EnumerateDirectory splits the full paths of this tree at backslashes.
+            this.dirCutomerObjects.PathSeparator = "\\";
             this.dirCutomerObjects.CreateTree(this.dirCutomerObjects);
         }
 
@@ -126,7 +131,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
         private void InitializeComponent()
         {
-            this.dirCutomerObjects = new DirectoryTree();
+            this.dirCutomerObjects = new FolderTree();
             this.chkImportReccursive = new CheckBox();
             this.chkImportSubFolders = new CheckBox();
             this.btnNewFolder = new Button();
@@ -204,6 +209,27 @@ namespace torneTec.MotionDesk.LibraryManager
             this.ShowInTaskbar = false;
             this.Text = "Browse For Folder";
             this.ResumeLayout(false);
+        }
+    }
+
+    /// <summary>
+    /// The folder tree of the dialog: the chosen folder stays selected after the dialog closed,
+    /// also where the tree loses its selection together with its window (Mono).
+    /// </summary>
+    public class FolderTree : DirectoryTree
+    {
+        private TreeNode chosenNode;
+
+        public new TreeNode SelectedNode
+        {
+            get { return base.SelectedNode ?? this.chosenNode; }
+            set { base.SelectedNode = value; }
+        }
+
+        protected override void OnAfterSelect(TreeViewEventArgs e)
+        {
+            this.chosenNode = e.Node;
+            base.OnAfterSelect(e);
         }
     }
 }

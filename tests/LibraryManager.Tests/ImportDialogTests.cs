@@ -1,0 +1,153 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using torneTec.Common.MessageHandler.MessageWrapper;
+using torneTec.MotionDesk.LibraryManager;
+using Xunit;
+
+namespace LibraryManager.Tests
+{
+    /// <summary>The Import Objects dialog, opened from the Library Manager dialog.</summary>
+    public class ImportDialogTests : IDisposable
+    {
+        private readonly TestLibrary library = new TestLibrary();
+        private readonly MotionDeskLibraryManager component = new MotionDeskLibraryManager();
+
+        public ImportDialogTests()
+        {
+            component.Connect(new TestApplication());
+        }
+
+        public void Dispose() => library.Dispose();
+
+        private static DataGridView Grid(ImportObjectDlg dialog) => TestLibrary.Field<DataGridView>(dialog, "dgvImportObjects");
+
+        private static string[] Column(ImportObjectDlg dialog, string column) =>
+            Grid(dialog).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value.ToString()).ToArray();
+
+        private static void Click(ImportObjectDlg dialog, string button) => TestLibrary.Field<Button>(dialog, button).PerformClick();
+
+        private static void SelectFile(ImportObjectDlg dialog, string file)
+        {
+            TestLibrary.AnswerFileDialog(file);
+            Click(dialog, "btnSelectFiles");
+        }
+
+        /// <summary>Runs check in the Import Objects dialog opened by the Library Manager dialog's button, then checks the tree.</summary>
+        private void InImportDialog(Action<ImportObjectDlg> check, Action<frmLibraryManager> afterwards = null)
+        {
+            Exception failure = null;
+            TestLibrary.InDialog(component, form =>
+            {
+                TestLibrary.WhenShown<ImportObjectDlg>(dialog =>
+                {
+                    try
+                    {
+                        check(dialog);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                });
+                TestLibrary.Field<Button>(form, "btnImportObjects").PerformClick();
+                if (failure == null)
+                {
+                    afterwards?.Invoke(form);
+                }
+            });
+            if (failure != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            }
+        }
+
+        [Fact]
+        public void ImportFiles_IntoAChosenNewFolder_ShowsThemInTheTree()
+        {
+            Directory.CreateDirectory(Path.Combine(library.Customer, "Cars"));
+            InImportDialog(dialog =>
+            {
+                SelectFile(dialog, TestLibrary.Data("Cube.dae"));
+                SelectFile(dialog, TestLibrary.Data("Tree.wrl"));
+                Assert.Equal(new[] { "Cube.dae", "Tree.wrl" }, Column(dialog, "FileName"));
+
+                DataGridView grid = Grid(dialog);
+                foreach (int row in new[] { 0, 1 })
+                {
+                    int column = grid.Columns["Destination"].Index;
+                    Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+                    Cursor.Position = grid.PointToScreen(new Point(cell.Right - grid.Columns[column].DefaultCellStyle.Padding.Left / 2, cell.Y + cell.Height / 2));
+                    grid.CurrentCell = grid.Rows[row].Cells[column];
+                    TestLibrary.WhenShown<ObjectsDirectory>(folders =>
+                    {
+                        TreeNode cars = folders.dirCutomerObjects.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Cars");
+                        folders.dirCutomerObjects.SelectedNode = cars;
+                        if (row == 0)
+                        {
+                            folders.btnNewFolder.PerformClick();
+                            TreeNode created = cars.Nodes.Cast<TreeNode>().Single(n => n.Text == "New folder");
+                            TestLibrary.EndLabelEdit(folders.dirCutomerObjects, created, "Sports");
+                            folders.dirCutomerObjects.SelectedNode = created;
+                        }
+                        TestLibrary.Field<Button>(folders, "btnOK").PerformClick();
+                    });
+                    typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+                }
+                string sports = "%Customer_Objects%" + Path.DirectorySeparatorChar + "Cars" + Path.DirectorySeparatorChar + "Sports";
+                Assert.Equal(new[] { sports, "%Customer_Objects%" + Path.DirectorySeparatorChar + "Cars" }, Column(dialog, "Destination"));
+
+                MessageWrapper.QueueAnswers("OK", "OK");
+                Click(dialog, "btnlmportSelected");
+                Assert.Equal(new[] { "Succeeded", "Succeeded" }, Column(dialog, "Result"));
+                Assert.Contains("2 objects imported successfully.", TestLibrary.Field<ListBox>(dialog, "lstBoxLog").Items.Cast<object>().Select(i => i.ToString()));
+            },
+            form =>
+            {
+                TreeNode cars = TestLibrary.Child(form.browserControl.LibBrowserHirarchicalView.Nodes[1], "Cars");
+                Assert.NotNull(TestLibrary.Child(cars, "Tree"));
+                Assert.NotNull(TestLibrary.Child(TestLibrary.Child(cars, "Sports"), "Cube"));
+            });
+            Assert.True(File.Exists(Path.Combine(library.Customer, "Cars", "Sports", "$Cube", "Cube.dae")));
+            Assert.True(File.Exists(Path.Combine(library.Customer, "Cars", "$Tree", "Preview.png")));
+            Assert.True(File.Exists(Path.Combine(library.Customer, "Cars", "$Tree", "Imported.xml")));
+        }
+
+        [Fact]
+        public void ImportFiles_AsksBeforeOverwriting_AndMarksABrokenFile()
+        {
+            string cube = library.Import(component, "Cube.dae", string.Empty, "old");
+            library.Import(component, "Tree.wrl", string.Empty, "old");
+            int warnings = 0;
+            InImportDialog(dialog =>
+            {
+                SelectFile(dialog, TestLibrary.Data("Cube.dae"));
+                MessageWrapper.QueueAnswers("No");
+                Click(dialog, "btnlmportSelected");
+                Assert.Equal(new[] { "Cancelled" }, Column(dialog, "Result"));
+
+                Assert.Equal(0, MessageWrapper.PendingAnswers);
+                TestLibrary.Pump(700);
+                SelectFile(dialog, TestLibrary.Data("Tree.wrl"));
+                SelectFile(dialog, TestLibrary.Data("Broken.dae"));
+                TestLibrary.WhenShown<WarningMessageDlg>(warning =>
+                {
+                    warnings++;
+                    TestLibrary.Field<Button>(warning, "btnYesToAll").PerformClick();
+                });
+                Grid(dialog).CurrentCell = Grid(dialog).Rows[0].Cells[1];
+                MessageWrapper.QueueAnswers("OK", "OK");
+                Click(dialog, "btnlmportSelected");
+                Assert.Equal(new[] { "Succeeded", "Succeeded", "Failed" }, Column(dialog, "Result"));
+                Assert.Contains(TestLibrary.Field<ListBox>(dialog, "lstBoxLog").Items.Cast<object>(), i => i.ToString().Contains("Broken.dae"));
+            });
+            Assert.Equal(1, warnings);
+            Assert.Equal(0, MessageWrapper.PendingAnswers);
+            Assert.DoesNotContain("old", File.ReadAllText(Path.Combine(cube, "Imported.xml")));
+        }
+    }
+}
