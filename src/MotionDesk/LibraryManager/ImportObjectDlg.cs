@@ -1275,8 +1275,8 @@ namespace torneTec.MotionDesk.LibraryManager
         private void ImportFile(string destinationPath, int indx, DataGridViewCell cell)
         {
 
-            // This is a System.Timers.Timer, so ImportTimer_Elapsed runs on a thread-pool thread
-            // while this method blocks the UI thread. It is stopped and disposed in finally
+            // This is a System.Timers.Timer whose ticks are handed to the UI thread, which this
+            // method keeps pumping while it waits. It is stopped and disposed in finally
             // whatever the outcome.
             System.Timers.Timer importTimer = new System.Timers.Timer();
             try
@@ -1286,6 +1286,8 @@ namespace torneTec.MotionDesk.LibraryManager
 
                 // Set the Interval to 10 milliseconds.
                 importTimer.Interval = 10;
+                // The timer's ticks run on the dialog's thread, which alone may touch the grid.
+                importTimer.SynchronizingObject = this;
                 // Check selected rows only.
                 if (this.dgvImportObjects.Rows[indx].Cells[ColumnSelect].Value.ToString().ToUpper() ==
                     true.ToString().ToUpper())
@@ -1319,6 +1321,7 @@ namespace torneTec.MotionDesk.LibraryManager
                                 while (importProgress < 99)
                                 {
                                     this.dgvImportObjects.Refresh();
+                                    Application.DoEvents();
                                 }
                                 importTimer.Stop();
                                 importTimer.Enabled = false;
@@ -1418,6 +1421,7 @@ namespace torneTec.MotionDesk.LibraryManager
                 fileTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.ExtractTimer_Elapsed);
                 fileTimer.Enabled = true;
                 fileTimer.Interval = 10;
+                fileTimer.SynchronizingObject = this;
                 fileTimer.Start();
                 // The counter is static and shared, so it must restart at zero for each archive.
                 // Otherwise the wait loop below could end at once.
@@ -1455,7 +1459,7 @@ namespace torneTec.MotionDesk.LibraryManager
                         }
                     }
                 }
-                // The loop waits on the UI thread until the timer thread has pushed
+                // The loop waits on the UI thread until the timer's ticks have pushed
                 // extractProgress past 100. At a 10 ms interval that is at least about 101 ticks,
                 // roughly one second. Refresh keeps the grid repainting meanwhile.
                 if (overWriteYesNoToAll)
@@ -1463,6 +1467,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     while (extractProgress <= 100)
                     {
                         this.dgvImportObjects.Refresh();
+                        Application.DoEvents();
                     }
 
                 }
