@@ -149,5 +149,31 @@ namespace LibraryManager.Tests
             Assert.Equal(0, MessageWrapper.PendingAnswers);
             Assert.DoesNotContain("old", File.ReadAllText(Path.Combine(cube, "Imported.xml")));
         }
+    
+        [Fact]
+        public void SelectAllNone_AndClosingWithRowsLeftAsks()
+        {
+            InImportDialog(dialog =>
+            {
+                SelectFile(dialog, TestLibrary.Data("Cube.dae"));
+                Click(dialog, "btnUnSelectAll");
+                Assert.Equal(new[] { "False" }, Column(dialog, "Select"));
+                Click(dialog, "btnSelectAll");
+                Assert.Equal(new[] { "True" }, Column(dialog, "Select"));
+                MessageWrapper.QueueAnswers("No");
+            });
+            Assert.Equal(0, MessageWrapper.PendingAnswers);
+        }
+
+        [Fact]
+        public void StartupCompleted_YesOpensTheImportDialog_AndTheMigrationStaysDone()
+        {
+            bool shown = false;
+            MessageWrapper.QueueAnswers("Yes");
+            TestLibrary.WhenShown<ImportObjectDlg>(dialog => shown = true);
+            component.StartupCompleted();
+            Assert.True(shown);
+            Assert.True(new torneTec.MotionDeskUserData.MotionDeskUserDataObject().LibraryMigrationCompleted);
+        }
     }
 }
