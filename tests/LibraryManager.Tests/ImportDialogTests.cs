@@ -151,15 +151,40 @@ namespace LibraryManager.Tests
         }
     
         [Fact]
-        public void SelectAllNone_AndClosingWithRowsLeftAsks()
+        public void Keywords_AddFilterApply_SelectAllNone_AndClosingWithRowsLeftAsks()
         {
+            Directory.CreateDirectory(library.Customer);
             InImportDialog(dialog =>
             {
                 SelectFile(dialog, TestLibrary.Data("Cube.dae"));
+                SelectFile(dialog, TestLibrary.Data("Tree.wrl"));
+                DataGridView grid = Grid(dialog);
+                grid.CurrentCell = grid.Rows[0].Cells[4];
+                typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(4, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+
+                TextBox keyword = TestLibrary.Field<TextBox>(dialog, "txtCreateNewKey");
+                CheckedListBox keywords = TestLibrary.Field<CheckedListBox>(dialog, "chkLstBx");
+                keyword.Text = "shiny";
+                Click(dialog, "btnCreateNewKeyword");
+                Assert.Contains("shiny", keywords.CheckedItems.Cast<object>().Select(i => i.ToString()));
+                keyword.Text = "Shiny";
+                MessageWrapper.QueueAnswers("OK");
+                Click(dialog, "btnCreateNewKeyword");
+                Assert.Equal(0, MessageWrapper.PendingAnswers);
+                keyword.Text = " ";
+                Click(dialog, "btnCreateNewKeyword");
+                Assert.Equal(new[] { "shiny" }, XDocument.Load(Path.Combine(library.Customer, "CustomerKeywords.xml")).Descendants("Keyword").Select(k => k.Value));
+
+                Click(dialog, "btnApplyToSelected");
+                Assert.Equal(new[] { "shiny", "shiny" }, Column(dialog, "KeyWord"));
+                TestLibrary.Field<TextBox>(dialog, "txtFilter").Text = "zzz";
+                Assert.Empty(keywords.Items);
+
                 Click(dialog, "btnUnSelectAll");
-                Assert.Equal(new[] { "False" }, Column(dialog, "Select"));
+                Assert.Equal(new[] { "False", "False" }, Column(dialog, "Select"));
                 Click(dialog, "btnSelectAll");
-                Assert.Equal(new[] { "True" }, Column(dialog, "Select"));
+                Assert.Equal(new[] { "True", "True" }, Column(dialog, "Select"));
                 MessageWrapper.QueueAnswers("No");
             });
             Assert.Equal(0, MessageWrapper.PendingAnswers);
