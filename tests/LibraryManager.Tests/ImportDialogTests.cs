@@ -200,5 +200,34 @@ namespace LibraryManager.Tests
             Assert.True(shown);
             Assert.True(new torneTec.MotionDeskUserData.MotionDeskUserDataObject().LibraryMigrationCompleted);
         }
+    
+        [Fact]
+        public void ImportMtx_BringsTheExportedFoldersBack_AndAsksBeforeOverwriting()
+        {
+            string cube = library.Import(component, "Cube.dae", "Cars", "red");
+            string package = Path.Combine(library.Root, "cars.mtx");
+            using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddDirectory(cube, "Cars/$Cube");
+                zip.Save(package);
+            }
+            File.AppendAllText(Path.Combine(cube, "Cube.dae"), "<!-- kept -->");
+            InImportDialog(dialog =>
+            {
+                SelectFile(dialog, package);
+                Grid(dialog).CurrentCell = Grid(dialog).Rows[0].Cells[1];
+                MessageWrapper.QueueAnswers("No");
+                Click(dialog, "btnlmportSelected");
+                Assert.Equal(0, MessageWrapper.PendingAnswers);
+                Assert.Contains("kept", File.ReadAllText(Path.Combine(cube, "Cube.dae")));
+                TestLibrary.Pump(700);
+
+                Directory.Delete(cube, true);
+                Click(dialog, "btnlmportSelected");
+                Assert.Equal(new[] { "Succeeded" }, Column(dialog, "Result"));
+            });
+            Assert.True(File.Exists(Path.Combine(cube, "Cube.dae")));
+            Assert.Contains("red", File.ReadAllText(Path.Combine(cube, "Imported.xml")));
+        }
     }
 }
