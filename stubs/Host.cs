@@ -35,13 +35,16 @@ namespace torneTec.MotionDeskUserData
     {
         public static string SettingsFile
         {
-            get
-            {
-                string file = Environment.GetEnvironmentVariable("MOTIONDESK_USERDATA");
-                return string.IsNullOrEmpty(file)
-                    ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "torneTec", "MotionDeskUserData.txt")
-                    : Path.GetFullPath(file);
-            }
+            get { return UserFile("MOTIONDESK_USERDATA", "MotionDeskUserData.txt"); }
+        }
+
+        /// <summary>A host settings file: the environment variable's path, else ~/.config/torneTec/fileName.</summary>
+        internal static string UserFile(string variable, string fileName)
+        {
+            string file = Environment.GetEnvironmentVariable(variable);
+            return string.IsNullOrEmpty(file)
+                ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "torneTec", fileName)
+                : Path.GetFullPath(file);
         }
 
         public bool LibraryMigrationCompleted

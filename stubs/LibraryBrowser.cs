@@ -444,7 +444,7 @@ namespace torneTec.MotionDesk.LibraryBrowser
         /// <summary>An object folder "$Name": Tag the folder, Text the name, Name the .dae file.</summary>
         private TreeNode CreateObjectNode(TreeViewMultiSelect view, string folder)
         {
-            string dae = Directory.GetFiles(folder).FirstOrDefault(f => string.Equals(Path.GetExtension(f), ".dae", StringComparison.OrdinalIgnoreCase));
+            string dae = DaeFile(folder);
             if (dae == null)
             {
                 return null;
@@ -458,6 +458,12 @@ namespace torneTec.MotionDesk.LibraryBrowser
             return node;
         }
 
+        /// <summary>The object file of an object folder, or null.</summary>
+        private static string DaeFile(string folder)
+        {
+            return Directory.Exists(folder) ? Directory.GetFiles(folder).FirstOrDefault(f => string.Equals(Path.GetExtension(f), ".dae", StringComparison.OrdinalIgnoreCase)) : null;
+        }
+
         private bool IsGroup(string folder)
         {
             return string.Equals(Path.GetFileName(Path.GetDirectoryName(folder)), "Grouped Objects", StringComparison.Ordinal)
@@ -468,7 +474,7 @@ namespace torneTec.MotionDesk.LibraryBrowser
         private IEnumerable<TreeNode> GroupChildren(TreeViewMultiSelect view, string groupFolder)
         {
             List<TreeNode> children = new List<TreeNode>();
-            string dae = Directory.Exists(groupFolder) ? Directory.GetFiles(groupFolder).FirstOrDefault(f => string.Equals(Path.GetExtension(f), ".dae", StringComparison.OrdinalIgnoreCase)) : null;
+            string dae = DaeFile(groupFolder);
             if (dae == null)
             {
                 return children;
@@ -642,13 +648,7 @@ namespace torneTec.LibraryBrowser
 
         public static string HistoryFile
         {
-            get
-            {
-                string file = Environment.GetEnvironmentVariable("LIBRARY_BROWSER_HISTORY");
-                return string.IsNullOrEmpty(file)
-                    ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "torneTec", "LibraryBrowserHistory.txt")
-                    : Path.GetFullPath(file);
-            }
+            get { return torneTec.MotionDeskUserData.MotionDeskUserDataObject.UserFile("LIBRARY_BROWSER_HISTORY", "LibraryBrowserHistory.txt"); }
         }
 
         public void RefreshLibraryBrowser()
