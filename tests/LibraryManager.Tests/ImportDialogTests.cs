@@ -36,33 +36,14 @@ namespace LibraryManager.Tests
             Click(dialog, "btnSelectFiles");
         }
 
-        /// <summary>Runs check in the Import Objects dialog opened by the Library Manager dialog's button, then checks the tree.</summary>
+        /// <summary>Runs check in the Import Objects dialog opened by the Library Manager dialog's button, then afterwards in that dialog.</summary>
         private void InImportDialog(Action<ImportObjectDlg> check, Action<frmLibraryManager> afterwards = null)
         {
-            Exception failure = null;
             TestLibrary.InDialog(component, form =>
             {
-                TestLibrary.WhenShown<ImportObjectDlg>(dialog =>
-                {
-                    try
-                    {
-                        check(dialog);
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                });
-                TestLibrary.Field<Button>(form, "btnImportObjects").PerformClick();
-                if (failure == null)
-                {
-                    afterwards?.Invoke(form);
-                }
+                TestLibrary.InForm(TestLibrary.Field<Button>(form, "btnImportObjects").PerformClick, check);
+                afterwards?.Invoke(form);
             });
-            if (failure != null)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
-            }
         }
 
         [Fact]
@@ -95,8 +76,7 @@ namespace LibraryManager.Tests
                         }
                         TestLibrary.Field<Button>(folders, "btnOK").PerformClick();
                     });
-                    typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+                    TestLibrary.Raise(grid, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(column, row));
                 }
                 string sports = "%Customer_Objects%" + Path.DirectorySeparatorChar + "Cars" + Path.DirectorySeparatorChar + "Sports";
                 Assert.Equal(new[] { sports, "%Customer_Objects%" + Path.DirectorySeparatorChar + "Cars" }, Column(dialog, "Destination"));
@@ -160,8 +140,7 @@ namespace LibraryManager.Tests
                 SelectFile(dialog, TestLibrary.Data("Tree.wrl"));
                 DataGridView grid = Grid(dialog);
                 grid.CurrentCell = grid.Rows[0].Cells[4];
-                typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(4, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+                TestLibrary.Raise(grid, typeof(DataGridView), "OnCellMouseClick", new DataGridViewCellMouseEventArgs(4, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
 
                 TextBox keyword = TestLibrary.Field<TextBox>(dialog, "txtCreateNewKey");
                 CheckedListBox keywords = TestLibrary.Field<CheckedListBox>(dialog, "chkLstBx");

@@ -93,8 +93,7 @@ namespace LibraryManager.Tests
         /// <summary>A key typed into the control (its KeyDown handlers run).</summary>
         public static void KeyDown(Control control, Keys key)
         {
-            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new KeyEventArgs(key) });
+            Raise(control, typeof(Control), "OnKeyDown", new KeyEventArgs(key));
         }
 
         /// <summary>Runs check on the first open form of type T once it shows, then closes it.</summary>
@@ -145,8 +144,7 @@ namespace LibraryManager.Tests
         /// <summary>F1 on the control: its help request goes up to the first handler.</summary>
         public static void F1(Control control)
         {
-            typeof(Control).GetMethod("OnHelpRequested", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new HelpEventArgs(System.Drawing.Point.Empty) });
+            Raise(control, typeof(Control), "OnHelpRequested", new HelpEventArgs(System.Drawing.Point.Empty));
         }
 
         /// <summary>Answers the next file dialog with this file name and its Save or Open button.</summary>
@@ -166,12 +164,12 @@ namespace LibraryManager.Tests
             timer.Start();
         }
 
-        /// <summary>Opens the Library Manager dialog from the menu and runs check in it; its failures fail the test.</summary>
-        public static void InDialog(torneTec.MotionDesk.LibraryManager.MotionDeskLibraryManager component, Action<torneTec.MotionDesk.LibraryManager.frmLibraryManager> check)
+        /// <summary>Opens a modal form of type T with open and runs check in it; its failures fail the test.</summary>
+        public static void InForm<T>(Action open, Action<T> check) where T : Form
         {
             Exception failure = null;
             bool ran = false;
-            WhenShown<torneTec.MotionDesk.LibraryManager.frmLibraryManager>(form =>
+            WhenShown<T>(form =>
             {
                 try
                 {
@@ -183,12 +181,24 @@ namespace LibraryManager.Tests
                     failure = e;
                 }
             });
-            component.OnTest();
+            open();
             if (failure != null)
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
             }
             Assert.True(ran);
+        }
+
+        /// <summary>Opens the Library Manager dialog from the menu and runs check in it.</summary>
+        public static void InDialog(torneTec.MotionDesk.LibraryManager.MotionDeskLibraryManager component, Action<torneTec.MotionDesk.LibraryManager.frmLibraryManager> check)
+        {
+            InForm(component.OnTest, check);
+        }
+
+        /// <summary>Calls a control's protected On... method, as the control does when the user acts.</summary>
+        public static void Raise(Control control, Type declaringType, string method, EventArgs args)
+        {
+            declaringType.GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { args });
         }
 
         /// <summary>The child node with this text, after expanding the parent.</summary>
@@ -209,8 +219,7 @@ namespace LibraryManager.Tests
             GridItem item = All(root).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == property);
             object oldValue = item.Value;
             item.PropertyDescriptor.SetValue(item.Parent.Value ?? xGrid.SelectedObjects[0], value);
-            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(xGrid.Grid, new object[] { new PropertyValueChangedEventArgs(item, oldValue) });
+            Raise(xGrid.Grid, typeof(PropertyGrid), "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, oldValue));
         }
 
         private static System.Collections.Generic.IEnumerable<GridItem> All(GridItem item)
@@ -228,8 +237,7 @@ namespace LibraryManager.Tests
         /// <summary>Raises the view's AfterLabelEdit as ending a label edit with this text does.</summary>
         public static void EndLabelEdit(TreeView view, TreeNode node, string label)
         {
-            typeof(TreeView).GetMethod("OnAfterLabelEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(view, new object[] { new NodeLabelEditEventArgs(node, label) });
+            Raise(view, typeof(TreeView), "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, label));
         }
     }
 
