@@ -97,6 +97,42 @@ namespace LibraryManager.Tests
             Assert.True(File.Exists(Path.Combine(library.Customer, "Cars", "$Tree", "Imported.xml")));
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ImportFolder_RecursiveFlat_OrWithItsSubFolders(bool subFolders)
+        {
+            string models = Path.Combine(library.Root, "Source", "Models");
+            Directory.CreateDirectory(Path.Combine(models, "Trucks", "Big"));
+            File.Copy(TestLibrary.Data("Cube.dae"), Path.Combine(models, "Cube.dae"));
+            File.Copy(TestLibrary.Data("Tree.wrl"), Path.Combine(models, "Trucks", "Big", "Tree.wrl"));
+            InImportDialog(dialog =>
+            {
+                TestLibrary.WhenShown<ObjectsDirectory>(folders =>
+                {
+                    TreeNode node = folders.dirCutomerObjects.Nodes.Cast<TreeNode>().Where(n => models.StartsWith(n.Tag.ToString())).OrderBy(n => n.Tag.ToString().Length).Last();
+                    foreach (string folder in models.Substring(node.Tag.ToString().Length).Split(new[] { Path.DirectorySeparatorChar }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        node.Expand();
+                        node = TestLibrary.Child(node, folder);
+                    }
+                    folders.dirCutomerObjects.SelectedNode = node;
+                    (subFolders ? folders.chkImportSubFolders : folders.chkImportReccursive).Checked = true;
+                    TestLibrary.Field<Button>(folders, "btnOK").PerformClick();
+                });
+                Click(dialog, "btnSelectFolder");
+                string big = "%Customer_Objects%" + Path.DirectorySeparatorChar + "Trucks" + Path.DirectorySeparatorChar + "Big";
+                Assert.Equal(new[] { "%Customer_Objects%", subFolders ? big : "%Customer_Objects%" }, Column(dialog, "Destination"));
+
+                Grid(dialog).CurrentCell = Grid(dialog).Rows[0].Cells[1];
+                MessageWrapper.QueueAnswers("OK", "OK");
+                Click(dialog, "btnlmportSelected");
+                Assert.Equal(new[] { "Succeeded", "Succeeded" }, Column(dialog, "Result"));
+            });
+            Assert.True(File.Exists(Path.Combine(library.Customer, "$Cube", "Cube.dae")));
+            Assert.True(Directory.Exists(subFolders ? Path.Combine(library.Customer, "Trucks", "Big", "$Tree") : Path.Combine(library.Customer, "$Tree")));
+        }
+
         [Fact]
         public void ImportFiles_AsksBeforeOverwriting_AndMarksABrokenFile()
         {
@@ -123,7 +159,18 @@ namespace LibraryManager.Tests
                 MessageWrapper.QueueAnswers("OK", "OK");
                 Click(dialog, "btnlmportSelected");
                 Assert.Equal(new[] { "Succeeded", "Succeeded", "Failed" }, Column(dialog, "Result"));
-                Assert.Contains(TestLibrary.Field<ListBox>(dialog, "lstBoxLog").Items.Cast<object>(), i => i.ToString().Contains("Broken.dae"));
+                ListBox log = TestLibrary.Field<ListBox>(dialog, "lstBoxLog");
+                Assert.Contains(log.Items.Cast<object>(), i => i.ToString().Contains("Broken.dae"));
+
+                TestLibrary.Pump(700);
+                Click(dialog, "btnClearFinished");
+                Assert.Equal(new[] { "Broken.dae" }, Column(dialog, "FileName"));
+                Click(dialog, "btnLog");
+                Assert.False(log.Visible);
+                Click(dialog, "btnLog");
+                Assert.True(log.Visible);
+                Click(dialog, "btnClearAll");
+                Assert.Empty(log.Items);
             });
             Assert.Equal(1, warnings);
             Assert.Equal(0, MessageWrapper.PendingAnswers);
@@ -139,8 +186,12 @@ namespace LibraryManager.Tests
                 SelectFile(dialog, TestLibrary.Data("Cube.dae"));
                 SelectFile(dialog, TestLibrary.Data("Tree.wrl"));
                 DataGridView grid = Grid(dialog);
-                grid.CurrentCell = grid.Rows[0].Cells[4];
-                TestLibrary.Raise(grid, typeof(DataGridView), "OnCellMouseClick", new DataGridViewCellMouseEventArgs(4, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Action<int> openKeywords = row =>
+                {
+                    grid.CurrentCell = grid.Rows[row].Cells[4];
+                    TestLibrary.Raise(grid, typeof(DataGridView), "OnCellMouseClick", new DataGridViewCellMouseEventArgs(4, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                };
+                openKeywords(1);
 
                 TextBox keyword = TestLibrary.Field<TextBox>(dialog, "txtCreateNewKey");
                 CheckedListBox keywords = TestLibrary.Field<CheckedListBox>(dialog, "chkLstBx");
@@ -155,6 +206,9 @@ namespace LibraryManager.Tests
                 Click(dialog, "btnCreateNewKeyword");
                 Assert.Equal(new[] { "shiny" }, XDocument.Load(Path.Combine(library.Customer, "CustomerKeywords.xml")).Descendants("Keyword").Select(k => k.Value));
 
+                Click(dialog, "btnApply");
+                Assert.Equal(new[] { string.Empty, "shiny" }, Column(dialog, "KeyWord"));
+                openKeywords(1);
                 Click(dialog, "btnApplyToSelected");
                 Assert.Equal(new[] { "shiny", "shiny" }, Column(dialog, "KeyWord"));
                 TestLibrary.Field<TextBox>(dialog, "txtFilter").Text = "zzz";

@@ -67,7 +67,8 @@ namespace torneTec.MotionDesk.LibraryManager
                 }
                 else
                 {
-                    drinf = new DirectoryInfo(parentNode.FullPath + "\\");
+                    // The Tag holds the drive's or folder's real path.
+                    drinf = new DirectoryInfo(parentNode.Tag.ToString());
 
                 }
 
