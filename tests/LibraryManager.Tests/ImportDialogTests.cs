@@ -78,8 +78,8 @@ namespace LibraryManager.Tests
                     });
                     TestLibrary.Raise(grid, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(column, row));
                 }
-                string sports = "%Customer_Objects%" + Path.DirectorySeparatorChar + "Cars" + Path.DirectorySeparatorChar + "Sports";
-                Assert.Equal(new[] { sports, "%Customer_Objects%" + Path.DirectorySeparatorChar + "Cars" }, Column(dialog, "Destination"));
+                string sports = Path.Combine("%Customer_Objects%", "Cars", "Sports");
+                Assert.Equal(new[] { sports, Path.Combine("%Customer_Objects%", "Cars") }, Column(dialog, "Destination"));
 
                 MessageWrapper.QueueAnswers("OK", "OK");
                 Click(dialog, "btnlmportSelected");
@@ -121,7 +121,7 @@ namespace LibraryManager.Tests
                     TestLibrary.Field<Button>(folders, "btnOK").PerformClick();
                 });
                 Click(dialog, "btnSelectFolder");
-                string big = "%Customer_Objects%" + Path.DirectorySeparatorChar + "Trucks" + Path.DirectorySeparatorChar + "Big";
+                string big = Path.Combine("%Customer_Objects%", "Trucks", "Big");
                 Assert.Equal(new[] { "%Customer_Objects%", subFolders ? big : "%Customer_Objects%" }, Column(dialog, "Destination"));
 
                 Grid(dialog).CurrentCell = Grid(dialog).Rows[0].Cells[1];
