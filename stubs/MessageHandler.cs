@@ -1,7 +1,8 @@
 // Stand-in for the host's message framework torneTec.Common.MessageHandler: messages keep their
 // numbers, severity, dialog format and parameters; MessageWrapper.Submit shows a message box with
-// the buttons of the DialogFormat and returns the button pressed ("Yes", "No", "OK", "Cancel",
-// "YesToAll"); DialogFormat.None writes the message to the console and returns "OK".
+// the buttons of the DialogFormat and returns the button pressed ("Yes", "No", "OK", "Cancel"), or
+// "Cancel" for a box closed without a button; DialogFormat.None writes the message to the console
+// and returns "OK".
 namespace torneTec.Common.MessageHandler
 {
     using System;
@@ -146,7 +147,8 @@ namespace torneTec.Common.MessageHandler.MessageWrapper
                 case DialogFormat.None: return new string[0];
                 case DialogFormat.OKCancel: return new[] { "OK", "Cancel" };
                 case DialogFormat.YesNo: return new[] { "Yes", "No" };
-                case DialogFormat.YesAllNo: return new[] { "Yes", "YesToAll", "No" };
+                // Every caller of a YesAllNo question takes "Yes" or "No" only.
+                case DialogFormat.YesAllNo: return new[] { "Yes", "No" };
                 case DialogFormat.YesNoCancel: return new[] { "Yes", "No", "Cancel" };
                 default: return new[] { "OK" };
             }
@@ -154,7 +156,7 @@ namespace torneTec.Common.MessageHandler.MessageWrapper
 
         private static string Show(string caption, string text, string[] buttons)
         {
-            string answer = buttons[buttons.Length - 1];
+            string answer = "Cancel";
             using (Form box = new Form())
             {
                 box.Text = caption;
@@ -166,7 +168,7 @@ namespace torneTec.Common.MessageHandler.MessageWrapper
                 for (int i = 0; i < buttons.Length; i++)
                 {
                     string name = buttons[i];
-                    Button button = new Button { Text = name == "YesToAll" ? "Yes to all" : name, Name = name, Location = new Point(box.ClientSize.Width - (buttons.Length - i) * 90, 72), Size = new Size(80, 26) };
+                    Button button = new Button { Text = name, Name = name, Location = new Point(box.ClientSize.Width - (buttons.Length - i) * 90, 72), Size = new Size(80, 26) };
                     button.Click += (s, e) => { answer = name; box.Close(); };
                     box.Controls.Add(button);
                 }

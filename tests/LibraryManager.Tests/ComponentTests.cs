@@ -74,11 +74,12 @@ namespace LibraryManager.Tests
         }
 
         [Fact]
-        public void StartupCompleted_OtherAnswerLeavesMigrationPending()
+        public void StartupCompleted_QuestionClosedWithoutAnswer_LeavesMigrationPending()
         {
-            MessageWrapper.QueueAnswers("Cancel");
+            bool asked = false;
+            TestLibrary.WhenShown<System.Windows.Forms.Form>(box => asked = true);
             new MotionDeskLibraryManager().StartupCompleted();
-            Assert.Equal(0, MessageWrapper.PendingAnswers);
+            Assert.True(asked);
             Assert.False(new MotionDeskUserDataObject().LibraryMigrationCompleted);
         }
 

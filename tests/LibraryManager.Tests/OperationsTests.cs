@@ -194,17 +194,14 @@ namespace LibraryManager.Tests
                 File.WriteAllText(Path.Combine(trucks, "$Cube", "Imported.xml"), "<Info><DateTime>kept</DateTime></Info>");
 
                 view.SelectedNode = TestLibrary.Child(Cars(form), "Tree");
-                TestLibrary.Press(view, Keys.Control | Keys.X);
-                view.SelectedNode = TestLibrary.Child(view.Nodes[1], "Trucks");
-                TestLibrary.Press(view, Keys.Control | Keys.V);
-                Assert.True(File.Exists(Path.Combine(trucks, "$Tree", "Tree.DAE")));
-                Assert.False(Directory.Exists(tree));
-
-                view.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
+                view.SelectNode(TestLibrary.Child(Cars(form), "Cube"), true);
                 TestLibrary.Press(view, Keys.Control | Keys.X);
                 view.SelectedNode = TestLibrary.Child(view.Nodes[1], "Trucks");
                 MessageWrapper.QueueAnswers("No");
                 TestLibrary.Press(view, Keys.Control | Keys.V);
+                Assert.True(File.Exists(Path.Combine(trucks, "$Tree", "Tree.DAE")));
+                Assert.False(Directory.Exists(tree));
+                Assert.Equal(new[] { "Cube" }, Cars(form).Nodes.Cast<TreeNode>().Select(n => n.Text));
             });
             Assert.Equal(0, MessageWrapper.PendingAnswers);
             Assert.True(Directory.Exists(cube));

@@ -1351,7 +1351,7 @@ namespace torneTec.MotionDesk.LibraryManager
                                 LibraryManagerIO.Delete(listObj);
                                 foreach (TreeNode tn in selectedObjectsForCutOperation)
                                 {
-                                    if (tn.Tag != null && !tn.Tag.ToString().Contains(Path.GetFullPath(libraryConfig.torneTecObjectsLocation)))
+                                    if (tn.Tag != null && !LibraryManagerIO.failedObjects.Contains(tn.Tag.ToString()) && !tn.Tag.ToString().Contains(Path.GetFullPath(libraryConfig.torneTecObjectsLocation)))
                                     {
                                         TreeNode parentNode = null;
                                         // A parent is removed only when this node was its last
