@@ -210,9 +210,13 @@ namespace torneTec.LibraryBrowser
             HelpRequests.Bubble(this, hevent);
         }
 
-        /// <summary>A right click on a node outside the selection selects that node alone.</summary>
+        /// <summary>
+        /// A click gives the view the keyboard focus, as a Windows tree view takes it (Mono does not
+        /// after a modal box); a right click on a node outside the selection selects that node alone.
+        /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            Focus();
             TreeNode node = GetNodeAt(e.X, e.Y);
             if (e.Button == MouseButtons.Right && node != null && !selNodes.ContainsKey(node))
             {
@@ -271,6 +275,7 @@ namespace torneTec.MotionDesk.LibraryBrowser
         private readonly torneTec.LibraryConfigurationProvider.LibraryConfigurationProvider config = new torneTec.LibraryConfigurationProvider.LibraryConfigurationProvider();
         private readonly ToolTip previewToolTip = new ToolTip();
         private string filter = string.Empty;
+        private bool keepFilter;
 
         public BrowserControl()
         {
@@ -293,7 +298,7 @@ namespace torneTec.MotionDesk.LibraryBrowser
             Controls.Add(LibBrowserFlatView);
             Controls.Add(searchPanel);
 
-            cmbsearch.TextChanged += (s, e) => ApplyFilter();
+            cmbsearch.TextChanged += (s, e) => { if (!keepFilter) { ApplyFilter(); } };
             cmbsearch.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { AddToRecentSearches(cmbsearch.Text.Trim()); } };
             cmbsearch.Leave += (s, e) => AddToRecentSearches(cmbsearch.Text.Trim());
             btnSearchClear.Click += (s, e) => cmbsearch.Text = string.Empty;
@@ -613,6 +618,9 @@ namespace torneTec.MotionDesk.LibraryBrowser
             {
                 return;
             }
+            // Under Mono, removing the entry picked in the box empties the box: the filter is
+            // kept and the text put back.
+            keepFilter = true;
             int index = recentSearchedCollection.IndexOf(text);
             if (index >= 0)
             {
@@ -626,6 +634,11 @@ namespace torneTec.MotionDesk.LibraryBrowser
                 recentSearchedCollection.RemoveAt(10);
                 cmbsearch.Items.RemoveAt(10);
             }
+            if (cmbsearch.Text.Trim() != text)
+            {
+                cmbsearch.Text = text;
+            }
+            keepFilter = false;
         }
     }
 }

@@ -66,7 +66,7 @@ namespace LibraryManager.Tests
         }
 
         [Fact]
-        public void Search_FiltersByKeyword_ClearsAgain_AndIsRememberedForTheNextOpening()
+        public void Search_FiltersByKeyword_ClearsAgain_AndIsRememberedForTheNextOpening_WherePickingItFiltersAgain()
         {
             library.Import(component, "Cube.dae", "Cars", "red;fast");
             library.Import(component, "Tree.wrl", "Cars", "green");
@@ -85,10 +85,16 @@ namespace LibraryManager.Tests
                 Assert.Equal(new[] { "Cube", "Tree" }, cars.Nodes.Cast<TreeNode>().Select(n => n.Text));
             });
 
-            string[] history = null;
-            TestLibrary.WhenShown<frmLibraryManager>(form => history = form.browserControl.cmbsearch.Items.Cast<string>().ToArray());
-            component.OnTest();
-            Assert.Equal(new[] { "fast" }, history);
+            TestLibrary.InDialog(component, form =>
+            {
+                ComboBox search = form.browserControl.cmbsearch;
+                Assert.Equal(new[] { "fast" }, search.Items.Cast<string>());
+                search.SelectedIndex = 0;
+                TestLibrary.Raise(search, typeof(Control), "OnLeave", EventArgs.Empty);
+                Assert.Equal("fast", search.Text);
+                TreeNode cars = form.browserControl.LibBrowserHirarchicalView.Nodes[1].Nodes.Cast<TreeNode>().Single(n => n.Text == "Cars");
+                Assert.Equal(new[] { "Cube" }, cars.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
         }
     }
 }
