@@ -34,17 +34,34 @@ namespace torneTec.LibraryBrowser
         anyNode,
     }
 
-    /// <summary>Passes an unhandled help request (F1) on to the parent controls, as Windows does.</summary>
-    public static class HelpRequests
+    /// <summary>
+    /// The host's message filter for F1: the help request goes from the focused control on to its
+    /// parents until a handler takes it, as Windows does (Mono raises it on the focused control
+    /// alone). A request that no handler takes leaves F1 to the key handling.
+    /// </summary>
+    public class HelpRequests : IMessageFilter
     {
         private static readonly System.Reflection.MethodInfo Raise = typeof(Control).GetMethod("OnHelpRequested", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
-        public static void Bubble(Control control, HelpEventArgs hevent)
+        public bool PreFilterMessage(ref Message m)
         {
-            for (Control parent = control.Parent; parent != null && !hevent.Handled; parent = parent.Parent)
+            const int WM_KEYDOWN = 0x100;
+            if (m.Msg != WM_KEYDOWN || m.WParam.ToInt32() != (int)Keys.F1)
             {
-                Raise.Invoke(parent, new object[] { hevent });
+                return false;
             }
+            HelpEventArgs hevent = new HelpEventArgs(Control.MousePosition);
+            Control focused = Control.FromChildHandle(m.HWnd);
+            for (Control control = focused; control != null && !hevent.Handled; control = control.Parent)
+            {
+                Raise.Invoke(control, new object[] { hevent });
+            }
+            if (hevent.Handled && !focused.IsDisposed)
+            {
+                // Mono leaves the keyboard focus nowhere once the help's modal box is closed.
+                focused.Focus();
+            }
+            return hevent.Handled;
         }
     }
 
@@ -201,13 +218,6 @@ namespace torneTec.LibraryBrowser
                 AfterSelNodeChanged?.Invoke(this, EventArgs.Empty);
             }
             base.OnBeforeSelect(e);
-        }
-
-        /// <summary>An unhandled help request (F1) goes on to the parent controls.</summary>
-        protected override void OnHelpRequested(HelpEventArgs hevent)
-        {
-            base.OnHelpRequested(hevent);
-            HelpRequests.Bubble(this, hevent);
         }
 
         /// <summary>

@@ -31,7 +31,6 @@ namespace torneTec.Visualization.PropertyGrid
             grid.Dock = DockStyle.Fill;
             grid.ToolbarVisible = false;
             grid.PropertyValueChanged += OnGridPropertyValueChanged;
-            grid.HelpRequested += (sender, e) => OnHelpRequested(e);
             Controls.Add(grid);
         }
 
@@ -76,13 +75,6 @@ namespace torneTec.Visualization.PropertyGrid
             {
                 grid.Enabled = !value;
             }
-        }
-
-        /// <summary>An unhandled help request (F1) goes on to the parent controls.</summary>
-        protected override void OnHelpRequested(HelpEventArgs hevent)
-        {
-            base.OnHelpRequested(hevent);
-            torneTec.LibraryBrowser.HelpRequests.Bubble(this, hevent);
         }
 
         private void OnGridPropertyValueChanged(object sender, System.Windows.Forms.PropertyValueChangedEventArgs e)

@@ -55,6 +55,7 @@ namespace LibraryManagerHost
             }
 
             Application.EnableVisualStyles();
+            Application.AddMessageFilter(new HelpRequests());
             Form mainWindow = new Form { Text = "3D Motion Desk (host example)", Width = 640, Height = 400 };
             MenuStrip menu = new MenuStrip();
             ToolStripMenuItem libraryManager = new ToolStripMenuItem("Library Manager");

@@ -263,38 +263,29 @@ namespace LibraryManager.Tests
         }
     
         [Fact]
-        public void Help_AsksTheHostForEachPanelsTopic()
+        public void Help_F1AsksTheHostOnceForEachPanelsTopic()
         {
-            var topics = new System.Collections.Generic.List<int>();
             TestLibrary.InDialog(component, form =>
             {
                 TestLibrary.F1(form.browserControl.LibBrowserHirarchicalView);
-                topics.Add(application.LastHelpTopic);
-                TestLibrary.F1(form.xGrid);
-                topics.Add(application.LastHelpTopic);
+                TestLibrary.F1(form.xGrid.Grid);
+                TestLibrary.F1(TestLibrary.Field<Button>(form, "btnCancel"));
                 TestLibrary.Field<ToolStripMenuItem>(form, "aboutLibraryManager").PerformClick();
-                topics.Add(application.LastHelpTopic);
 
                 form.browserControl.LibBrowserHirarchicalView.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
-                TestLibrary.WhenShown<GroupManagerDlg>(dialog =>
-                {
-                    TestLibrary.Press(dialog, Keys.F1);
-                    topics.Add(application.LastHelpTopic);
-                });
+                TestLibrary.WhenShown<GroupManagerDlg>(dialog => TestLibrary.F1(TestLibrary.Field<TextBox>(dialog, "txtCreateNewGroup")));
                 TestLibrary.Field<ToolStripMenuItem>(form, "AddToGroup").PerformClick();
 
                 TestLibrary.WhenShown<ImportObjectDlg>(dialog =>
                 {
-                    TestLibrary.F1(dialog);
-                    topics.Add(application.LastHelpTopic);
+                    TestLibrary.F1(TestLibrary.Field<Button>(dialog, "btnClose"));
                     Button selectFiles = TestLibrary.Field<Button>(dialog, "btnSelectFiles");
                     selectFiles.Focus();
-                    TestLibrary.F1(dialog);
-                    topics.Add(application.LastHelpTopic);
+                    TestLibrary.F1(selectFiles);
                 });
                 TestLibrary.Field<Button>(form, "btnImportObjects").PerformClick();
             });
-            Assert.Equal(new[] { 29400, 29500, 29500, 29504, 29501, 29502 }, topics);
+            Assert.Equal(new[] { 29400, 29500, 29500, 29500, 29504, 29501, 29502 }, application.HelpTopics);
         }
     }
 }

@@ -20,6 +20,8 @@ namespace LibraryManager.Tests
     /// </summary>
     public sealed class TestLibrary : IDisposable
     {
+        private readonly HelpRequests helpRequests = new HelpRequests();
+
         public TestLibrary()
         {
             Root = Path.Combine(Path.GetTempPath(), "libmgr-" + Guid.NewGuid().ToString("N"));
@@ -31,6 +33,7 @@ namespace LibraryManager.Tests
             Directory.CreateDirectory(ReadOnly);
             Provider.RegisterService(new MotionDeskUserDataObject(), typeof(IMotionDeskSettings).GUID);
             Provider.RegisterService(new LibraryBrowserSettings(), typeof(ILibraryBrowserSettings).GUID);
+            Application.AddMessageFilter(helpRequests);
             MessageWrapper.ClearAnswers();
         }
 
@@ -46,6 +49,7 @@ namespace LibraryManager.Tests
 
         public void Dispose()
         {
+            Application.RemoveMessageFilter(helpRequests);
             MessageWrapper.ClearAnswers();
             try
             {
@@ -141,10 +145,14 @@ namespace LibraryManager.Tests
             }
         }
 
-        /// <summary>F1 on the control: its help request goes up to the first handler.</summary>
+        /// <summary>F1 pressed while the control has the focus: the application's message filters, then the key handling.</summary>
         public static void F1(Control control)
         {
-            Raise(control, typeof(Control), "OnHelpRequested", new HelpEventArgs(System.Drawing.Point.Empty));
+            Message message = Message.Create(control.Handle, 0x100, (IntPtr)Keys.F1, IntPtr.Zero);
+            if (!Application.FilterMessage(ref message))
+            {
+                control.PreProcessMessage(ref message);
+            }
         }
 
         /// <summary>Answers the next file dialog with this file name and its Save or Open button.</summary>
@@ -252,11 +260,11 @@ namespace LibraryManager.Tests
 
         public Components Components { get; }
 
-        public int LastHelpTopic { get; private set; }
+        public System.Collections.Generic.List<int> HelpTopics { get; } = new System.Collections.Generic.List<int>();
 
         public void DisplayHelp(int contextID)
         {
-            LastHelpTopic = contextID;
+            HelpTopics.Add(contextID);
         }
     }
 }
