@@ -1,7 +1,8 @@
 // Stand-in for the host's library browser (torneTec.LibraryBrowser and
 // torneTec.MotionDesk.LibraryBrowser): BrowserControl shows the library folders of
 // LibraryConfigurationProvider in a hierarchical and a flat multi-select tree, with a search box
-// and its recent history; ILibraryBrowserSettings is the host's browser settings service.
+// and its recent history; ILibraryBrowserSettings is the host's browser settings service;
+// HelpRequests is the host's message filter for F1.
 namespace torneTec.LibraryBrowser
 {
     using System;
