@@ -502,6 +502,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     StringFormat format = new StringFormat();
                     format.Alignment = StringAlignment.Center;
                     e.Graphics.DrawString("...", e.CellStyle.Font, PaintColor, myRect, format);
+                    format.Dispose();
                     e.Handled = true;
                 }
             }
@@ -562,11 +563,15 @@ namespace torneTec.MotionDesk.LibraryManager
                 this.pictureBox1.Image = torneTec.MotionDesk.LibraryManager.Properties.Resources.Search;
                 //in the Keyword column,we are getting the data, i.e with SelectedRowIndx(Index) based on the condition if it is greater than zero 
                 //,split the string based on (;) and pass the string array to the SelectAssignedKeywordsInKeywordPanel() function.
-                string strKeywords = this.dgvImportObjects.Rows[this.selectedRowIndx].Cells[ColumnKeyWord].Value.ToString();
-                string[] getKeys = strKeywords.Split(';');
-                /* the strKeywords contains the index of the row selected in the keyword column and that data is grabbed so that the 
-                   selected keywords is reflected in the CheckBoxList */
-                this.SelectAssignedKeywordsInKeywordPanel(getKeys);
+                // Clear Finished may have removed the row.
+                if (this.selectedRowIndx < this.dgvImportObjects.Rows.Count)
+                {
+                    string strKeywords = this.dgvImportObjects.Rows[this.selectedRowIndx].Cells[ColumnKeyWord].Value.ToString();
+                    string[] getKeys = strKeywords.Split(';');
+                    /* the strKeywords contains the index of the row selected in the keyword column and that data is grabbed so that the 
+                       selected keywords is reflected in the CheckBoxList */
+                    this.SelectAssignedKeywordsInKeywordPanel(getKeys);
+                }
             }
         }
 
@@ -1413,7 +1418,7 @@ namespace torneTec.MotionDesk.LibraryManager
         //This function mightly for importing Mtx file.
         private bool ProcessMtxFile(int indx, string zipFilePath, string unZipFolderLocation)
         {
-            System.Timers.Timer fileTimer;
+            System.Timers.Timer fileTimer = null;
             bool overWriteYesNoToAll;
             try
             {
@@ -1494,14 +1499,22 @@ namespace torneTec.MotionDesk.LibraryManager
             {
                 return false;
             }
+            finally
+            {
+                // An archive that cannot be read stops the timer too.
+                if (fileTimer != null)
+                {
+                    fileTimer.Dispose();
+                }
+            }
         }
 
         /// <summary>
         /// Extracts one archive entry. The extractFolder parameter receives the entry name from
         /// ProcessMtxFile, not a folder. The prompt is decided per target directory: a directory in
         /// overWriteImportList is extracted without asking, and one in ignoreImportList is never
-        /// asked about again. Returns true only when the entry was taken in through the prompt path
-        /// or the overwrite-list path.
+        /// asked about again and replaces no existing file. Returns true only when the entry was
+        /// taken in through the prompt path or the overwrite-list path.
         /// </summary>
         private bool ExtractMtxFiles(ZipFile contentFile, string overwrite, string extractFolder, string unZipFolderLocation)
         {
@@ -1570,7 +1583,8 @@ namespace torneTec.MotionDesk.LibraryManager
                     }
                     else
                     {
-                        contentFile[extractFolder].Extract(unZipFolderLocation, ExtractExistingFileAction.OverwriteSilently);
+                        // An entry of a declined object folder replaces no existing file.
+                        contentFile[extractFolder].Extract(unZipFolderLocation, ExtractExistingFileAction.DoNotOverwrite);
                         return false;
                     }
                 }
@@ -1852,7 +1866,7 @@ namespace torneTec.MotionDesk.LibraryManager
         private void UpdatedManageKeyword()
         {
 
-            this.lstGetKeyword = KeywordManager.GetKeywords();
+            this.lstGetKeyword = KeywordManager.GetKeywords() ?? new List<string>();
             for (int keyCnt = 0; keyCnt < this.lstGetKeyword.Count; keyCnt++)
             {
                 if (this.lstGetKeyword[keyCnt].ToString() == this.txtCreateNewKey.Text.Trim().ToString())
@@ -1874,7 +1888,7 @@ namespace torneTec.MotionDesk.LibraryManager
             this.chkLstBx.Items.Clear();
             if (string.IsNullOrEmpty(filterString))
             {
-                this.lstGetKeyword = KeywordManager.GetKeywords();
+                this.lstGetKeyword = KeywordManager.GetKeywords() ?? new List<string>();
                 for (int keyCnt = 0; keyCnt < this.lstGetKeyword.Count; keyCnt++)
                 {
                     this.chkLstBx.Items.Add(lstGetKeyword[keyCnt], false);

@@ -125,7 +125,6 @@ namespace torneTec.MotionDesk.LibraryManager
                     object messageResult = MessageManager.Instance.Submit(new IDS_WARNING_LIBRARY_MIGRATION());
                     if (messageResult.ToString().Equals("Yes"))
                     {
-                        settings.LibraryMigrationCompleted = true;
                         // The dialog form is created once and reused by OnTest.
                         if (frmLibMng == null)
                         {
@@ -135,6 +134,9 @@ namespace torneTec.MotionDesk.LibraryManager
 
                         ILibraryBrowserSettings libraryBrowser = provider.GetService(typeof(ILibraryBrowserSettings).GUID) as ILibraryBrowserSettings;
                         libraryBrowser.RefreshLibraryBrowser();
+                        // Marked done only after the import dialog ran, so a failed migration is
+                        // offered again.
+                        settings.LibraryMigrationCompleted = true;
                     }
                     else if (messageResult.ToString().Equals("No"))
                     {
@@ -237,7 +239,7 @@ namespace torneTec.MotionDesk.LibraryManager
         /// <returns>keywords</returns>
         public string[] GetKeywords()
         {
-            return KeywordManager.GetKeywords().ToArray();
+            return (KeywordManager.GetKeywords() ?? new System.Collections.Generic.List<string>()).ToArray();
         }
     }   
 }

@@ -205,7 +205,7 @@ namespace torneTec.MotionDesk.LibraryManager
             {
                 xGrid.SelectedObjects = null;
                 btnUpdate.Enabled = false;
-                this.pBxPreviewImage.BackgroundImage = null;
+                ClearPreviewImage();
                 SetEmpty3dImage();
             }
         }
@@ -693,6 +693,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     }
 
                     zipPackage.Save(fileName);
+                    zipPackage.Dispose();
                 }
             }
             catch
@@ -1455,7 +1456,12 @@ namespace torneTec.MotionDesk.LibraryManager
             }
             catch
             {
-                //Do nothing.
+                // The trees paint again and the cursor is reset.
+                ((TreeView)browserControl.LibBrowserFlatView).ResumeLayout();
+                ((TreeView)browserControl.LibBrowserHirarchicalView).ResumeLayout();
+                ((TreeView)browserControl.LibBrowserFlatView).EndUpdate();
+                ((TreeView)browserControl.LibBrowserHirarchicalView).EndUpdate();
+                Cursor = Cursors.Default;
             }
 
 
@@ -1839,6 +1845,11 @@ namespace torneTec.MotionDesk.LibraryManager
             {
                 //Do nothing.
             }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+                this.Enabled = true;
+            }
 
         }
 
@@ -2176,8 +2187,8 @@ namespace torneTec.MotionDesk.LibraryManager
         /// <returns></returns>
         private bool WriteUpdatesToColladaFiles()
         {
-            // Returns false only if the user chose Cancel. In that case pending changes stay, and
-            // closing is cancelled by the caller.
+            // Returns false if the user chose Cancel or the changes could not be written. In that
+            // case pending changes stay, and closing is cancelled by the caller.
             bool successEnd = true;
             try
             {
@@ -2187,7 +2198,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     if (msg.ToString().Equals("Yes"))
                     {
                         libManager.WriteUpdateAttrValuesInColladaFile(grpManagerObject);
-
+                        successEnd = !libManager.IsPropertyChanged;
                     }
                     else if (msg.ToString().Equals("Cancel"))
                     {
@@ -2209,8 +2220,8 @@ namespace torneTec.MotionDesk.LibraryManager
             }
             finally
             {
-                // Changes are discarded after both Yes and No, so the question is never asked
-                // twice.
+                // Changes are discarded after a written Yes and after No, so the question is not
+                // asked twice.
                 if (successEnd)
                 {
                     libManager.IsPropertyChanged = false;
@@ -2468,7 +2479,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     browserControl.LibBrowserHirarchicalView.DeselectNode(selectedNode, true);
                     xGrid.SelectedObjects = null;
                     btnUpdate.Enabled = false;
-                    pBxPreviewImage.BackgroundImage = null;
+                    ClearPreviewImage();
                     SetEmpty3dImage();
                 }
             }
@@ -3379,7 +3390,7 @@ namespace torneTec.MotionDesk.LibraryManager
                             }
                         }
                         btnUpdate.Enabled = false;
-                        pBxPreviewImage.BackgroundImage = null;
+                        ClearPreviewImage();
                         SetEmpty3dImage();
 
                     }
@@ -3708,11 +3719,11 @@ namespace torneTec.MotionDesk.LibraryManager
                 }
             }
 
-            // The render mode always reads the attribute set as a simple object. For a grouped or
-            // child set this cast throws.
+            // The render mode is shown only for a simple object; a grouped or child set is only
+            // stored below.
             if (e.PropertyName.Equals("RenderMode") && !isMultiSelect)
             {
-                PgLibraryManagerObjectAttributeSet PgDynamicModelobjectAttributeSet = (PgLibraryManagerObjectAttributeSet)e.Object;
+                PgLibraryManagerObjectAttributeSet PgDynamicModelobjectAttributeSet = e.Object as PgLibraryManagerObjectAttributeSet;
                 PgAttributeSet attr = (PgAttributeSet)e.Object;
                 atrSet = attr.Parent;
                 MatrixTransform objNode = objectNode as MatrixTransform;

@@ -392,8 +392,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     // for example "<guid>_position", and is appended to child_ids.
                     childObject.setName(childUniqueName.ToString());
                     proxyNode.addChild(childObject, childOjectPath);
-                    // If the child has no attribute fragment, this returns an empty string and the
-                    // group's fragment is lost for the rest of the loop.
+                    // A child without an attribute fragment leaves the group's fragment unchanged.
                     xmlFragment = AddRefNodeAttrInGrpObjXmlFrg(childXmlFragment, xmlFragment, childUniqueName.ToString());
                     // child_count is rewritten on every iteration. With 2 children already saved
                     // and 3 added, it ends at 5.
@@ -555,8 +554,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
                 xmlFragmentGrpObject = defaultAttrSetXml.ToString();
                 XDocument attributeElements = new XDocument();
-                // The array is shared across attributes. If one attribute is missing from the
-                // child fragment, the values from the previous attribute are reused.
                 string[] xmlattributes = new string[2];
 
                 if (!string.IsNullOrEmpty(xmlFragment))
@@ -569,6 +566,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     attributeElements = XDocument.Parse(xmlFragment);
                     foreach (string attribute in attributeTypes)
                     {
+                        // An attribute missing from the child fragment is not added to the group.
+                        xmlattributes = new string[2];
                         // Each matching Attribute has child elements in the order value, then
                         // type. Index 0 is used as the value and index 1 as the type.
                         List<XElement> childElements = attributeElements.Descendants().Where(x => x.Name.LocalName == 
@@ -587,8 +586,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     xmlFragmentGrpObject = defaultAttrSetXml.ToString();
                     return xmlFragmentGrpObject;
                 }
-                // An empty child fragment gives an empty result, not the unchanged group fragment.
-                return string.Empty;
+                // An empty child fragment leaves the group fragment unchanged.
+                return xmlFragmentGrpObject;
             }
             catch (NullReferenceException ex)
             {

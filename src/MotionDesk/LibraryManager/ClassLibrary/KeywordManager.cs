@@ -219,12 +219,17 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// </summary>
         private static void GetKeywordsEx(List<string> keywordList, XmlDocument xmldoc, System.IO.FileStream fs)
         {
-            if (fs != null)
+            try
             {
-                xmldoc.Load(fs);
+                if (fs != null)
+                {
+                    xmldoc.Load(fs);
+                }
             }
-
-            fs.Close();
+            finally
+            {
+                fs.Close();
+            }
 
             XmlNodeList xnList = xmldoc.GetElementsByTagName("Keyword");
 
@@ -284,12 +289,11 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         }
 
         /// <summary>
-        /// Throws when GetKeywords returns null after a read error, since ToArray is called on the
-        /// result.
+        /// Gives no keywords when GetKeywords returns null after a read error.
         /// </summary>
         string[] MotionDeskDefinitionsLib.IKeywordManager.GetKeywords()
         {
-            return (GetKeywords()).ToArray(); 
+            return (GetKeywords() ?? new List<string>()).ToArray(); 
         }
 
         #endregion

@@ -132,10 +132,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     {
                         foreach (var file in subDir.GetFiles())
                         {
-                            // This check tests whether ".dae" contains the extension, not the
-                            // other way round; an empty extension, or one such as ".d", also
-                            // matches.
-                            if (".DAE".ToString().ToLower().Contains(file.Extension.ToLower()))
+                            if (file.Extension.ToLower().Equals(".DAE".ToString().ToLower()))
                             {
                                 fileExists = true;
                                 break;
@@ -638,9 +635,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
                                 if (!AryObjects.Contains(filePath))
                                 {
-                                    // The name is only checked for containing the extension text,
-                                    // so a name such as "a.dae.bak" also matches.
-                                    if (tempPath.Contains(".DAE") || tempPath.Contains(".WRL") || tempPath.Contains(".MTX"))
+                                    if (tempPath.EndsWith(".DAE") || tempPath.EndsWith(".WRL") || tempPath.EndsWith(".MTX"))
                                     {
                                         AryObjects.Add(filePath);
                                     }
@@ -823,9 +818,11 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         options.setPluginStringData("xmlAttributes", newXmlFragment);
                     }
 
-                    // The result of the write is not checked; result becomes true as long as the
-                    // steps below do not throw.
-                    osgDB.writeNodeFile(node, daeFilePath, options);
+                    // A failed write keeps the other .DAE files and returns false.
+                    if (!osgDB.writeNodeFile(node, daeFilePath, options))
+                    {
+                        return false;
+                    }
                     DirectoryInfo dirInfo = new DirectoryInfo(destinationFilePath);
                     DirectoryInfo[] subDir = dirInfo.GetDirectories();
                     FileInfo[] fileInfoArray = dirInfo.GetFiles();

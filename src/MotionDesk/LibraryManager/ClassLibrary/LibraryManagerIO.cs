@@ -246,9 +246,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
                             Microsoft.VisualBasic.FileSystem.Rename(sourcepath,destPathChecker);
 
-                            // After the move the source path no longer exists, so listing its
-                            // files throws and the catch returns false.
-                            DirectoryInfo NewDir = new DirectoryInfo(sourcepath);
+                            // After the move the files are listed in the moved folder.
+                            DirectoryInfo NewDir = new DirectoryInfo(destPathChecker);
                             FileInfo[] newFiles = NewDir.GetFiles();
 
                             foreach (FileInfo newFile in newFiles)
@@ -369,6 +368,12 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                                                 // the same selection can be pasted again.
                                                 failSelection.Add(selectionObject);
                                             }
+                                            else
+                                            {
+                                                // A failed copy keeps a cut source in place.
+                                                failSelection.Add(selectionObject);
+                                                failedObjects.Add(selectionObject);
+                                            }
                                         }
                                         else
                                         {
@@ -483,18 +488,22 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         status = true;
                         targetFolderName.Create();
 
-                        // Files are copied before subfolders; subfolder results are ignored.
-                        FileCopy(dir, path, files);
+                        // Files are copied before subfolders; a failed copy gives false.
+                        status = FileCopy(dir, path, files);
 
                         foreach (DirectoryInfo subD in subDir)
                         {
-                            CopyFolder(subD, targetFolderName.FullName);
+                            status = CopyFolder(subD, targetFolderName.FullName) && status;
                         }                        
                     }
                     else
                     {
-                        status = true;
-                        FileCopy(dir, path, files);
+                        status = FileCopy(dir, path, files);
+
+                        foreach (DirectoryInfo subD in subDir)
+                        {
+                            status = CopyFolder(subD, targetFolderName.FullName) && status;
+                        }
                     }
                 }
             }
@@ -658,7 +667,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
         /// <summary>
         /// Sorts in place by swapping ascending on culture-sensitive string comparison. Date order
-        /// compares formatted date text, and type and size fall back to the name.
+        /// compares round-trip date text, and type and size fall back to the name.
         /// </summary>
         public static void Sort(DirectoryInfo[] array, ESort order)
         {
@@ -682,8 +691,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                                     break;
                                 case ESort.ByDate:
                                     DateTime dt = array[i].LastAccessTime;
-                                    value = dt.ToString();
-                                    comparer = array[j].LastAccessTime.ToString();
+                                    value = dt.ToString("o");
+                                    comparer = array[j].LastAccessTime.ToString("o");
                                     break;
                                 case ESort.ByType:
                                     value = array[i].Name;
@@ -741,8 +750,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                                     break;
                                 case ESort.ByDate:
                                     DateTime dt = array[i].LastAccessTime;
-                                    value = dt.ToString();
-                                    comparer = array[j].LastAccessTime.ToString();
+                                    value = dt.ToString("o");
+                                    comparer = array[j].LastAccessTime.ToString("o");
                                     break;
                                 case ESort.ByType:
                                     value = array[i].Extension;
@@ -782,9 +791,9 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
         /// <summary>
         /// Copies files into a folder named like the source under the given path and rewrites the
-        /// file path attribute inside copied .dae files.
+        /// file path attribute inside copied .dae files. Returns false when a copy fails.
         /// </summary>
-        private static void FileCopy(DirectoryInfo dir, string path, FileInfo[] files)
+        private static bool FileCopy(DirectoryInfo dir, string path, FileInfo[] files)
         {
             LibraryConfigurationProvider.LibraryConfigurationProvider configProvider=new LibraryConfigurationProvider.LibraryConfigurationProvider();
             string targetFilePath = string.Empty;
@@ -829,12 +838,13 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             }
             catch (FileNotFoundException )
             {
-                
+                return false;
             }
             catch (Exception )
             {
-                
+                return false;
             }
+            return true;
         }
 
         /// <summary>

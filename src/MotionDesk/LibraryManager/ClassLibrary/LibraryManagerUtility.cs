@@ -257,7 +257,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                                                select x).SelectMany(x => x.Elements()).ToList();
 
                     ////returns the keyword field value from xml fragment
-                    return xElement.Count > 1 ? xElement[0].Value : string.Empty;
+                    return xElement.Count > 0 ? xElement[0].Value : string.Empty;
                 }
                 return string.Empty;
             }

@@ -146,9 +146,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                                   select attrNode;
 
                     List<XElement> tempElement = element.ToList();
-                    // Only the first child is returned, and only when there are at least two
-                    // children. An Attribute with a single child element yields an empty string.
-                    if (tempElement.Count > 1)
+                    // The first child holds the value.
+                    if (tempElement.Count > 0)
                     {
                         return tempElement[0].Value;
                     }

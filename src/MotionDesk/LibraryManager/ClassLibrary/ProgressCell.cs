@@ -29,7 +29,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         double value1 = 0.0;
                         // A value that does not parse stays 0, so the bar is empty and the text
                         // shows "0 %".
-                        double.TryParse(this.Value.ToString(), out value1);
+                        double.TryParse(Convert.ToString(value), out value1);
                         string string1 = value1.ToString() + " %";
 
                         Font f = new Font("Verdana", 10, FontStyle.Regular);
@@ -48,6 +48,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         format.Alignment = StringAlignment.Center;
 
                         g.DrawString(string1, f, Brushes.Black, rect, format);
+                        f.Dispose();
+                        format.Dispose();
                         g.Dispose();
                     }
                 }

@@ -29,7 +29,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 // Ensures that the cell used for the template is a ProgressCell.
                 if (value != null &&
-                    !value.GetType().IsAssignableFrom(typeof(ProgressCell)))
+                    !typeof(ProgressCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("ProgressCell");
                 }
