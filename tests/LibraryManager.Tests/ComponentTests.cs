@@ -56,6 +56,10 @@ namespace LibraryManager.Tests
             Assert.Equal(new[] { "wheel", "tyre" }, keywords.GetKeywords());
             Assert.Equal(new[] { "wheel", "tyre" }, ((IMoLibraryManager)library.Provider.GetService(typeof(IMoLibraryManager).GUID)).GetKeywords());
             Assert.Contains("<Keyword>tyre</Keyword>", File.ReadAllText(Path.Combine(library.Customer, "CustomerKeywords.xml")));
+
+            File.WriteAllText(Path.Combine(library.Customer, "CustomerKeywords.xml"), "<Keywords>");
+            Assert.Empty(keywords.GetKeywords());
+            Assert.Empty(((IMoLibraryManager)library.Provider.GetService(typeof(IMoLibraryManager).GUID)).GetKeywords());
         }
 
         [Fact]

@@ -163,6 +163,9 @@ namespace LibraryManager.Tests
                 Assert.Contains(log.Items.Cast<object>(), i => i.ToString().Contains("Broken.dae"));
 
                 TestLibrary.Pump(700);
+                Grid(dialog).CurrentCell = Grid(dialog).Rows[2].Cells[4];
+                TestLibrary.Raise(Grid(dialog), typeof(DataGridView), "OnCellMouseClick", new DataGridViewCellMouseEventArgs(4, 2, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                TestLibrary.Field<TextBox>(dialog, "txtFilter").Text = "zzz";
                 Click(dialog, "btnClearFinished");
                 Assert.Equal(new[] { "Broken.dae" }, Column(dialog, "FileName"));
                 Click(dialog, "btnLog");
@@ -241,10 +244,14 @@ namespace LibraryManager.Tests
             string package = Path.Combine(library.Root, "cars.mtx");
             using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
             {
-                zip.AddDirectory(cube, "Cars/$Cube");
+                foreach (string file in new[] { "Cube.dae", "Imported.xml", "Preview.png", "ToolTip.png" })
+                {
+                    zip.AddFile(Path.Combine(cube, file), "Cars/$Cube");
+                }
                 zip.Save(package);
             }
             File.AppendAllText(Path.Combine(cube, "Cube.dae"), "<!-- kept -->");
+            File.AppendAllText(Path.Combine(cube, "Imported.xml"), "<!-- kept -->");
             InImportDialog(dialog =>
             {
                 SelectFile(dialog, package);
@@ -253,6 +260,7 @@ namespace LibraryManager.Tests
                 Click(dialog, "btnlmportSelected");
                 Assert.Equal(0, MessageWrapper.PendingAnswers);
                 Assert.Contains("kept", File.ReadAllText(Path.Combine(cube, "Cube.dae")));
+                Assert.Contains("kept", File.ReadAllText(Path.Combine(cube, "Imported.xml")));
                 TestLibrary.Pump(700);
 
                 Directory.Delete(cube, true);

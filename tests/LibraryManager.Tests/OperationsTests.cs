@@ -72,6 +72,11 @@ namespace LibraryManager.Tests
 
                 view.SelectedNode = TestLibrary.Child(Cars(form), "Tree");
                 TestLibrary.EditProperty(form.xGrid, "XScale", 2.0);
+                using (new FileStream(Path.Combine(tree, "Tree.DAE"), FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    MessageWrapper.QueueAnswers("Yes");
+                    form.Close();
+                }
                 MessageWrapper.QueueAnswers("Yes");
             });
             Assert.Equal(0, MessageWrapper.PendingAnswers);
@@ -202,10 +207,19 @@ namespace LibraryManager.Tests
                 Assert.True(File.Exists(Path.Combine(trucks, "$Tree", "Tree.DAE")));
                 Assert.False(Directory.Exists(tree));
                 Assert.Equal(new[] { "Cube" }, Cars(form).Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Contains("kept", File.ReadAllText(Path.Combine(trucks, "$Cube", "Imported.xml")));
+
+                Directory.CreateDirectory(Path.Combine(cube, "Textures"));
+                File.WriteAllText(Path.Combine(cube, "Textures", "wood.png"), string.Empty);
+                view.SelectedNode = TestLibrary.Child(Cars(form), "Cube");
+                TestLibrary.Press(view, Keys.Control | Keys.C);
+                view.SelectedNode = TestLibrary.Child(view.Nodes[1], "Trucks");
+                MessageWrapper.QueueAnswers("Yes");
+                TestLibrary.Press(view, Keys.Control | Keys.V);
+                Assert.True(File.Exists(Path.Combine(trucks, "$Cube", "Textures", "wood.png")));
             });
             Assert.Equal(0, MessageWrapper.PendingAnswers);
             Assert.True(Directory.Exists(cube));
-            Assert.Contains("kept", File.ReadAllText(Path.Combine(trucks, "$Cube", "Imported.xml")));
         }
     
         [Fact]
@@ -260,6 +274,13 @@ namespace LibraryManager.Tests
             Assert.Equal("Cube", Attribute(file, sid + "_name"));
             Assert.Equal("0 0 0", Attribute(file, sid + "_position"));
             Assert.Equal(new[] { Path.Combine(cube, "Cube.dae") }, References(solo));
+
+            string plain = Path.Combine(library.Customer, "Cars", "$Plain");
+            Directory.CreateDirectory(plain);
+            File.Copy(TestLibrary.Data("Cube.dae"), Path.Combine(plain, "Plain.dae"));
+            string mixed = Path.Combine(library.Group("Mixed", plain, cube), "Mixed.DAE");
+            Assert.Equal("2", Attribute(mixed, "child_count"));
+            Assert.Equal("Cube", Attribute(mixed, Attribute(mixed, "child_ids").Split(' ')[1] + "_name"));
         }
     
         [Fact]
