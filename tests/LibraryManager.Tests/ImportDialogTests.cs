@@ -244,7 +244,7 @@ namespace LibraryManager.Tests
             string package = Path.Combine(library.Root, "cars.mtx");
             using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
             {
-                foreach (string file in new[] { "Cube.dae", "Imported.xml", "Preview.png", "ToolTip.png" })
+                foreach (string file in new[] { "Imported.xml", "Cube.dae", "Preview.png", "ToolTip.png" })
                 {
                     zip.AddFile(Path.Combine(cube, file), "Cars/$Cube");
                 }

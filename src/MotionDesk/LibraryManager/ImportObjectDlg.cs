@@ -1438,7 +1438,9 @@ namespace torneTec.MotionDesk.LibraryManager
                 {
                     using (ZipFile contentFile = ZipFile.Read(zipFilePath))
                     {
-                        foreach (String mtxFileName in contentFile.EntryFileNames)
+                        // The .DAE entries come first, so an object's overwrite question is asked
+                        // before any of its other files is extracted.
+                        foreach (String mtxFileName in contentFile.EntryFileNames.OrderBy(name => System.IO.Path.GetExtension(name).ToUpper() != ".DAE"))
                         {
                             String destinationPathOfContent = System.IO.Path.Combine(unZipFolderLocation, mtxFileName);
                             this.dgvImportObjects.Refresh();
