@@ -1868,7 +1868,7 @@ namespace torneTec.MotionDesk.LibraryManager
         private void UpdatedManageKeyword()
         {
 
-            this.lstGetKeyword = KeywordManager.GetKeywords() ?? new List<string>();
+            this.lstGetKeyword = KeywordManager.GetKeywords();
             for (int keyCnt = 0; keyCnt < this.lstGetKeyword.Count; keyCnt++)
             {
                 if (this.lstGetKeyword[keyCnt].ToString() == this.txtCreateNewKey.Text.Trim().ToString())
@@ -1890,7 +1890,7 @@ namespace torneTec.MotionDesk.LibraryManager
             this.chkLstBx.Items.Clear();
             if (string.IsNullOrEmpty(filterString))
             {
-                this.lstGetKeyword = KeywordManager.GetKeywords() ?? new List<string>();
+                this.lstGetKeyword = KeywordManager.GetKeywords();
                 for (int keyCnt = 0; keyCnt < this.lstGetKeyword.Count; keyCnt++)
                 {
                     this.chkLstBx.Items.Add(lstGetKeyword[keyCnt], false);

@@ -239,7 +239,7 @@ namespace torneTec.MotionDesk.LibraryManager
         /// <returns>keywords</returns>
         public string[] GetKeywords()
         {
-            return (KeywordManager.GetKeywords() ?? new System.Collections.Generic.List<string>()).ToArray();
+            return KeywordManager.GetKeywords().ToArray();
         }
     }   
 }

@@ -168,7 +168,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
         /// <summary>
         /// Returns customer keywords first, then built-in ones; duplicates across the two files are
-        /// kept. Returns null, not a partial list, if either file fails to load.
+        /// kept. Returns an empty list, not a partial list, if either file fails to load.
         /// </summary>
         internal static List<string> GetKeywords()
         {
@@ -200,15 +200,15 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             }
             catch (System.AccessViolationException)
             {
-                return null;
+                return new List<string>();
             }
             catch (System.Xml.XmlException)
             {
-                return null;
+                return new List<string>();
             }
             catch (System.Exception)
             {
-                return null;
+                return new List<string>();
             }
             return keywordsList;
         }
@@ -237,7 +237,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 XmlAttributeCollection xac = xnList[i].Attributes;
                 // Takes the text of the first child, so an empty Keyword element throws and makes
-                // GetKeywords return null.
+                // GetKeywords return an empty list.
                 keywordList.Add(xnList[i].FirstChild.InnerText);
             }
         }
@@ -288,12 +288,9 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             AddNewKeyWord(keyword);
         }
 
-        /// <summary>
-        /// Gives no keywords when GetKeywords returns null after a read error.
-        /// </summary>
         string[] MotionDeskDefinitionsLib.IKeywordManager.GetKeywords()
         {
-            return (GetKeywords() ?? new List<string>()).ToArray(); 
+            return (GetKeywords()).ToArray(); 
         }
 
         #endregion

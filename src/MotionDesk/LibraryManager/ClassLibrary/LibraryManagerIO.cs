@@ -485,7 +485,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     DirectoryInfo targetFolderName = new DirectoryInfo(Path.Combine(path, dir.Name));
                     if (!targetFolderName.Exists)
                     {
-                        status = true;
                         targetFolderName.Create();
 
                         // Files are copied before subfolders; a failed copy gives false.
