@@ -259,9 +259,7 @@ namespace torneTec.Messages
             MainModuleNumber = 31;
             SubModuleNumber = 4;
             MessageCode = 17;
-            // default(DialogFormat) is the enum's zero value. Which format that is depends on how
-            // DialogFormat is declared.
-            DialogFormat = default(DialogFormat);
+            DialogFormat = DialogFormat.None;
         }
     }
 

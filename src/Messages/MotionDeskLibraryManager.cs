@@ -6,16 +6,16 @@ namespace torneTec.Messages
 	public class IDS_ERROR_FOLDER_ACCESS_DENIED : BaseMessage
 	{
 		/// <summary>Default Constructor.</summary>
-		public IDS_ERROR_FOLDER_ACCESS_DENIED() : base((Severity)3)
+		public IDS_ERROR_FOLDER_ACCESS_DENIED() : base(Severity.Error)
 		{
 			// ModuleName, MainModuleNumber 31, SubModuleNumber 4 and MessageCode together identify
 			// this message; the three classes differ only in MessageCode (26, 27, 28), so a new
 			// message needs an unused code.
-			base.ModuleName = "MotionDeskLibraryManager";
-			base.MainModuleNumber = 31;
-			base.SubModuleNumber = 4;
-			base.MessageCode = 26;
-			base.DialogFormat = (DialogFormat)8;
+			ModuleName = "MotionDeskLibraryManager";
+			MainModuleNumber = 31;
+			SubModuleNumber = 4;
+			MessageCode = 26;
+			DialogFormat = DialogFormat.Error;
 		}
 	}
 
@@ -23,15 +23,15 @@ namespace torneTec.Messages
 	public class IDS_ERROR_DIRECTORY_PATH_LENGTH_TOO_LONG : BaseMessage
 	{
 		/// <summary>Default Constructor.</summary>
-		public IDS_ERROR_DIRECTORY_PATH_LENGTH_TOO_LONG() : base((Severity)3)
+		public IDS_ERROR_DIRECTORY_PATH_LENGTH_TOO_LONG() : base(Severity.Error)
 		{
 			// Same module numbers as the access-denied message; only MessageCode 27 distinguishes
 			// it.
-			base.ModuleName = "MotionDeskLibraryManager";
-			base.MainModuleNumber = 31;
-			base.SubModuleNumber = 4;
-			base.MessageCode = 27;
-			base.DialogFormat = (DialogFormat)8;
+			ModuleName = "MotionDeskLibraryManager";
+			MainModuleNumber = 31;
+			SubModuleNumber = 4;
+			MessageCode = 27;
+			DialogFormat = DialogFormat.Error;
 		}
 	}
 
@@ -39,17 +39,16 @@ namespace torneTec.Messages
 	public class IDS_QUESTION_OVERWRITE_READONLY_FILE : BaseMessage
 	{
 		/// <param name="param1">File Path<br /></param>
-		public IDS_QUESTION_OVERWRITE_READONLY_FILE(object param1) : base((Severity)6)
+		public IDS_QUESTION_OVERWRITE_READONLY_FILE(object param1) : base(Severity.Question)
 		{
-			base.ModuleName = "MotionDeskLibraryManager";
-			base.MainModuleNumber = 31;
-			base.SubModuleNumber = 4;
-			base.MessageCode = 28;
-			// Uses DialogFormat 5 and Severity 6 instead of 8 and 3, since this message asks a
-			// question rather than reporting an error.
-			base.DialogFormat = (DialogFormat)5;
+			ModuleName = "MotionDeskLibraryManager";
+			MainModuleNumber = 31;
+			SubModuleNumber = 4;
+			MessageCode = 28;
+			// A question, not an error: the user answers it with Yes, No or Cancel.
+			DialogFormat = DialogFormat.YesNoCancel;
 			// param1 fills the '%1' placeholder with the file path.
-			base.AddParameter(param1);
+			AddParameter(param1);
 		}
 	}
 }
