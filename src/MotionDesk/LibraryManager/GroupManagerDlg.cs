@@ -289,7 +289,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     // Owner must be a frmLibraryManager. If the dialog is shown with no owner or
                     // with a different owner, F1 throws. F1 is still passed on to the base
                     // afterwards.
-                    LibraryManagerUtility.DisplayHelp(((frmLibraryManager)Owner).application, 29504);  
+                    LibraryManagerUtility.DisplayHelp(((frmLibraryManager)Owner).application, Resources.ResourceIds.AddToGroupDialog);  
                     break;
             }
 

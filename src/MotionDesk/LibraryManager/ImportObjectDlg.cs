@@ -128,15 +128,15 @@ namespace torneTec.MotionDesk.LibraryManager
             int contextId = 0;
             if (this.btnSelectFiles.Focused)
             {
-                contextId = 29502;
+                contextId = Resources.ResourceIds.BrowseForFilesDialog;
             }
             else if (this.gbxKeyword.Focused)
             {
-                contextId = 29505;
+                contextId = Resources.ResourceIds.AddKeywordsPanel;
             }
             else
             {
-                contextId = 29501;
+                contextId = Resources.ResourceIds.ImportObjectConfiguration;
             }
             LibraryManagerUtility.DisplayHelp(((frmLibraryManager)this.Owner).application, contextId);
             hlpevent.Handled = true;
@@ -389,7 +389,7 @@ namespace torneTec.MotionDesk.LibraryManager
         /// </summary>
         private void ImportObjectDlg_Resize(object sender, EventArgs e)
         {
-            Size size = new Size(705, 450);
+            Size size = new Size(Constants.MinImportConfigWidth, Constants.MinImportConfigHeight);
 
             this.MinimumSize = size;
             this.ShowGroupBox(false);
@@ -544,7 +544,7 @@ namespace torneTec.MotionDesk.LibraryManager
                 this.btnClearFinished.Enabled = false;
             }
 
-            this.Width = 1220;
+            this.Width = Constants.MaxImportConfigWidth;
             dgvImportObjects.Columns[ImportObjectDlg.ColumnKeyWord].Width = 192;
 
 

@@ -124,7 +124,7 @@ namespace torneTec.MotionDesk.LibraryManager
             }
             if (keyData == Keys.F1 && owner != null)
             {
-                LibraryManagerUtility.DisplayHelp(((frmLibraryManager)owner).application, 29503);
+                LibraryManagerUtility.DisplayHelp(((frmLibraryManager)owner).application, Resources.ResourceIds.BrowseForFoldersDialog);
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }

@@ -189,13 +189,13 @@ namespace torneTec.MotionDesk.LibraryManager
         {
            
            // F1 over the browser opens help topic 29400; anywhere else on the form it opens 29500.
-           ClassLibrary.LibraryManagerUtility.DisplayHelp(application, 29400);
+           ClassLibrary.LibraryManagerUtility.DisplayHelp(application, Resources.ResourceIds.LibraryBrowser);
            hlpevent.Handled = true;
         }
 
         private void frmLibraryManager_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-           ClassLibrary.LibraryManagerUtility.DisplayHelp(application, 29500);
+           ClassLibrary.LibraryManagerUtility.DisplayHelp(application, Resources.ResourceIds.LibraryManagerDialog);
            hlpevent.Handled = true;
         }
   
@@ -1752,7 +1752,7 @@ namespace torneTec.MotionDesk.LibraryManager
 
         private void aboutLibraryManager_Click(object sender, EventArgs e)
         {
-            ClassLibrary.LibraryManagerUtility.DisplayHelp(application, 29500);
+            ClassLibrary.LibraryManagerUtility.DisplayHelp(application, Resources.ResourceIds.LibraryManagerDialog);
         }
 
         private void frmLibraryManager_Load(object sender, EventArgs e)
@@ -1804,19 +1804,16 @@ namespace torneTec.MotionDesk.LibraryManager
                     DeletePreview(selectedNode);
                     this.Enabled = false;
                     this.Cursor = Cursors.WaitCursor;
-                    // The variable names are swapped against their file names:
-                    // previewImageFilePath points at ToolTip.png, which is written at 256x256, and
-                    // tooltipImageFilePath points at Preview.png, written at 32x32.
-                    string previewImageFilePath = Path.Combine(selectedNode.Tag.ToString(), "ToolTip.png");
-                    string tooltipImageFilePath = Path.Combine(selectedNode.Tag.ToString(), "Preview.png");
+                    string tooltipImageFilePath = Path.Combine(selectedNode.Tag.ToString(), "ToolTip.png");
+                    string previewImageFilePath = Path.Combine(selectedNode.Tag.ToString(), "Preview.png");
 
-                    if (!File.Exists(tooltipImageFilePath))
-                    {
-                        libManager.GeneratePreviewAndTooltipImage(viewer, objectNode, tooltipImageFilePath, 32, 32);
-                    }
                     if (!File.Exists(previewImageFilePath))
                     {
-                        libManager.GeneratePreviewAndTooltipImage(viewer, objectNode, previewImageFilePath, 256, 256);
+                        libManager.GeneratePreviewAndTooltipImage(viewer, objectNode, previewImageFilePath, Constants.PreviewImageWidth, Constants.PreviewImageHeight);
+                    }
+                    if (!File.Exists(tooltipImageFilePath))
+                    {
+                        libManager.GeneratePreviewAndTooltipImage(viewer, objectNode, tooltipImageFilePath, Constants.ToolTipImageWidth, Constants.ToolTipImageHeight);
                     }
 
                     ShowPreviewImage(selectedNode.Tag.ToString());
@@ -2315,7 +2312,7 @@ namespace torneTec.MotionDesk.LibraryManager
         private void frmLibraryManager_ResizeBegin(object sender, System.EventArgs e)
         {
             //Set limit to the Library Manager (max and min)
-            this.MinimumSize = new Size(996, 700);
+            this.MinimumSize = new Size(Constants.Width, Constants.Height);
             
         }
 

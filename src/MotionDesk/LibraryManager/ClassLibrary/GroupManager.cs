@@ -127,8 +127,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         string folderPath = Path.GetDirectoryName(filePath);
                         // The preview image is 32x32 and the tooltip image is 256x256, and both
                         // are written next to the group file.
-                        libMng.GeneratePreviewAndTooltipImage(null, proxyNode, Path.Combine(folderPath, "Preview.png"), 32, 32);
-                        libMng.GeneratePreviewAndTooltipImage(null, proxyNode, Path.Combine(folderPath, "ToolTip.png"), 256, 256);
+                        libMng.GeneratePreviewAndTooltipImage(null, proxyNode, Path.Combine(folderPath, "Preview.png"), Constants.PreviewImageWidth, Constants.PreviewImageHeight);
+                        libMng.GeneratePreviewAndTooltipImage(null, proxyNode, Path.Combine(folderPath, "ToolTip.png"), Constants.ToolTipImageWidth, Constants.ToolTipImageHeight);
                         result = true;
                     }
                 }
@@ -279,8 +279,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         {
                             NodeRef refNode = new NodeRef(osgDB.readNodeFile(grpobjFilePath));
                             string folderPath = Path.GetDirectoryName(grpobjFilePath);
-                            libMng.GeneratePreviewAndTooltipImage(null, refNode.get(), Path.Combine(folderPath, "Preview.png"), 32, 32);
-                            libMng.GeneratePreviewAndTooltipImage(null, refNode.get(), Path.Combine(folderPath, "ToolTip.png"), 256, 256);
+                            libMng.GeneratePreviewAndTooltipImage(null, refNode.get(), Path.Combine(folderPath, "Preview.png"), Constants.PreviewImageWidth, Constants.PreviewImageHeight);
+                            libMng.GeneratePreviewAndTooltipImage(null, refNode.get(), Path.Combine(folderPath, "ToolTip.png"), Constants.ToolTipImageWidth, Constants.ToolTipImageHeight);
                             // The native reference count is dropped down to one before Dispose, so
                             // the node read back for the preview images is released by the managed
                             // wrapper.
@@ -421,8 +421,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     // the children that were just added.
                     NodeRef newRef = new NodeRef(osgDB.readNodeFile(groupedObjectfilePath));
                     string folderPath = Path.GetDirectoryName(groupedObjectfilePath);
-                    libMng.GeneratePreviewAndTooltipImage(null, newRef.get(), Path.Combine(folderPath, "Preview.png"), 32, 32);
-                    libMng.GeneratePreviewAndTooltipImage(null, newRef.get(), Path.Combine(folderPath, "ToolTip.png"), 256, 256);
+                    libMng.GeneratePreviewAndTooltipImage(null, newRef.get(), Path.Combine(folderPath, "Preview.png"), Constants.PreviewImageWidth, Constants.PreviewImageHeight);
+                    libMng.GeneratePreviewAndTooltipImage(null, newRef.get(), Path.Combine(folderPath, "ToolTip.png"), Constants.ToolTipImageWidth, Constants.ToolTipImageHeight);
                     newRef.Dispose();
                     #endregion
 

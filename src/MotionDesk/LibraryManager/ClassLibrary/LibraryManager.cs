@@ -1156,8 +1156,8 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         {
             // The tooltip image is 256×256 and the preview image is 32×32; both are saved in the
             // object folder.
-            this.GeneratePreviewAndTooltipImage(null, node, Path.Combine(objectFolderPath, "ToolTip.png"), 256, 256);
-            this.GeneratePreviewAndTooltipImage(null, node, Path.Combine(objectFolderPath, "Preview.png"), 32, 32);
+            this.GeneratePreviewAndTooltipImage(null, node, Path.Combine(objectFolderPath, "ToolTip.png"), Constants.ToolTipImageWidth, Constants.ToolTipImageHeight);
+            this.GeneratePreviewAndTooltipImage(null, node, Path.Combine(objectFolderPath, "Preview.png"), Constants.PreviewImageWidth, Constants.PreviewImageHeight);
         }
 
         /// <summary>
