@@ -183,29 +183,29 @@ namespace torneTec.MotionDesk.LibraryManager
                     foreach (DriveInfo dis in DriveInfo.GetDrives())
                     {
 
-                        TreeNode newDirNode1 = new TreeNode();
+                        TreeNode driveNode = new TreeNode();
                         if (dis.DriveType == DriveType.CDRom)
                         {
                             // Index 1 and index 0 refer to whatever images already sit at those
                             // positions in the shared list.
-                            newDirNode1.ImageIndex = 1;
-                            newDirNode1.SelectedImageIndex = 1;
+                            driveNode.ImageIndex = 1;
+                            driveNode.SelectedImageIndex = 1;
                         }
                         else if (dis.DriveType == DriveType.Fixed)
                         {
                             imageList.Images.Add(dis.Name, Properties.Resources.Drive);
-                            newDirNode1.ImageIndex = 0;
-                            newDirNode1.SelectedImageIndex = 0;
+                            driveNode.ImageIndex = 0;
+                            driveNode.SelectedImageIndex = 0;
                         }
-                        newDirNode1.Text = dis.Name;
-                        newDirNode1.Tag = dis.Name;
+                        driveNode.Text = dis.Name;
+                        driveNode.Tag = dis.Name;
                         // The key overrides the index whenever an image with the drive's name
                         // exists, which only happens for fixed drives.
-                        newDirNode1.ImageKey = dis.Name;
-                        newDirNode1.SelectedImageKey = dis.Name;
-                        newDirNode1.Nodes.Add(string.Empty);
+                        driveNode.ImageKey = dis.Name;
+                        driveNode.SelectedImageKey = dis.Name;
+                        driveNode.Nodes.Add(string.Empty);
                         treeView.ImageList = imageList;
-                        treeView.Nodes.Add(newDirNode1);
+                        treeView.Nodes.Add(driveNode);
 
                         // Stays true only if at least one drive was added; an exception at any
                         // point returns false.

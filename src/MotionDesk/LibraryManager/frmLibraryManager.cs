@@ -1610,9 +1610,9 @@ namespace torneTec.MotionDesk.LibraryManager
                     for (uint child = 0; child < proxyNode.getNumChildren(); child++)
                     {
                         childSid = grpManagerObject.GetSid(filePath, proxyNode.getFileName(child), (int)child);
-                        MatrixTransform child1 = GetMatrixTransForm(atrSetForObjTransform, childSid + "_");
-                        child1.addChild(proxyNode.getChild(child));
-                        proxyNode.setChild(child, child1);
+                        MatrixTransform childTransform = GetMatrixTransForm(atrSetForObjTransform, childSid + "_");
+                        childTransform.addChild(proxyNode.getChild(child));
+                        proxyNode.setChild(child, childTransform);
 
                     }
                     trans.addChild(group);

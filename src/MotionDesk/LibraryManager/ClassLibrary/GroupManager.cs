@@ -507,12 +507,12 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 {
 
                     XNamespace ns = "http://torneTec.de/DsAttributeSchema";
-                    XElement x1 = new XElement(ns + "Attribute",
+                    XElement attributeElement = new XElement(ns + "Attribute",
                         new XAttribute("name", attrName),
                         new XElement(ns + "value", value),
                         new XElement(ns + "type", attrType),
                         new XAttribute(XNamespace.Xmlns + "dsattr", ns));
-                    header = x1.ToString();
+                    header = attributeElement.ToString();
                     // The namespace URI and the empty xmlns declaration are removed, which leaves
                     // bare "dsattr:" prefixes. Callers must supply that prefix through an
                     // XmlParserContext.

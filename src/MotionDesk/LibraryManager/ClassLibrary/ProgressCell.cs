@@ -26,28 +26,24 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 {
                     using (Graphics g = Graphics.FromImage(bmp))
                     {
-                        double value1 = 0.0;
+                        double percent = 0.0;
                         // A value that does not parse stays 0, so the bar is empty and the text
                         // shows "0 %".
-                        double.TryParse(Convert.ToString(value), out value1);
-                        string string1 = value1.ToString() + " %";
+                        double.TryParse(Convert.ToString(value), out percent);
+                        string text = percent.ToString() + " %";
 
                         Font f = new Font("Verdana", 10, FontStyle.Regular);
-                        SizeF s = g.MeasureString(string1, f);
-
-                        float iX = s.Width;
-                        float iY = g.MeasureString(string1, f).Height;
 
                         // background
                         g.FillRectangle(Brushes.Green, 3, 3,
-                        (float)((this.Size.Width - 6) * (value1 / 100.0)), this.Size.Height - 7);
+                        (float)((this.Size.Width - 6) * (percent / 100.0)), this.Size.Height - 7);
 
-                        RectangleF rect = new RectangleF(0, 0, (float)(bmp.Width), (float)(bmp.Height));
+                        RectangleF rect = new RectangleF(0, 0, bmp.Width, bmp.Height);
                         StringFormat format = new StringFormat();
 
                         format.Alignment = StringAlignment.Center;
 
-                        g.DrawString(string1, f, Brushes.Black, rect, format);
+                        g.DrawString(text, f, Brushes.Black, rect, format);
                         f.Dispose();
                         format.Dispose();
                         g.Dispose();
