@@ -1603,7 +1603,6 @@ namespace torneTec.MotionDesk.LibraryManager
 
                     GroupManager grpManagerObject = new GroupManager();
                     string childSid = string.Empty;
-                    childSid = string.Empty;
                     // Each proxy child is replaced by a MatrixTransform that holds it, so its own
                     // placement (attributes prefixed with its sid and "_") applies on top of the
                     // group transform.

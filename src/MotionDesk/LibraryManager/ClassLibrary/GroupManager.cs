@@ -40,7 +40,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// <returns>returns Sid</returns>
         public string GetSid(string grpObjectFilePath, string refObjFilePath, int childno)
         {
-            XDocument refFileConatiner = new XDocument();
+            XDocument refFileConatiner;
 
             string sid;
             try
@@ -219,7 +219,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             try
             {
                 List<string> sidList = new List<string>();
-                Group grpNode = new Group();
+                Group grpNode;
                 MatrixTransform matrixNode = new MatrixTransform();
                 Options options = new Options();
                 grpNode = osgDB.readNodeFile(grpobjFilePath, options).asGroup();
@@ -356,7 +356,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 AttributeManagerUtility attributeMnrUtils = new AttributeManagerUtility();
                 AttributeManager attribMnrUtil = new AttributeManager();
-                Group asGroupNode = new Group();
+                Group asGroupNode;
                 MatrixTransform matrixNode = new MatrixTransform();
                 Options options = new Options();
 
@@ -553,7 +553,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     "http://torneTec.de/DsAttributeSchema"));
 
                 xmlFragmentGrpObject = defaultAttrSetXml.ToString();
-                XDocument attributeElements = new XDocument();
+                XDocument attributeElements;
                 string[] xmlattributes = new string[2];
 
                 if (!string.IsNullOrEmpty(xmlFragment))
@@ -612,7 +612,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// <returns>Reference object list</returns>
         private int GetSidCountFromGroupedFile(string groupFilePath)
         {
-            XDocument refFileConatiner = new XDocument();
+            XDocument refFileConatiner;
             try
             {
                 refFileConatiner = XDocument.Load(groupFilePath);
@@ -665,7 +665,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (!string.IsNullOrEmpty(xmlFragment))
                 {
-                    container = new XDocument();
                     container = XDocument.Parse(xmlFragment);
                     IEnumerable<XElement> allElement = container.Descendants().Where(x => x.Name.LocalName == "Attributes").Elements().ToList();
 
@@ -744,7 +743,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// <returns></returns>
         private int GetChildCount(string grpObjectFilePath)
         {
-            XDocument refFileConatiner = new XDocument();
+            XDocument refFileConatiner;
             try
             {
                 refFileConatiner = XDocument.Load(grpObjectFilePath);
@@ -800,7 +799,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// <returns></returns>
         internal List<string> GetRefObjectChildPaths(string grpObjectFilePath)
         {
-            XDocument refFileConatiner = new XDocument();
+            XDocument refFileConatiner;
             List<string> RefObjectsList = new List<string>();
             try
             {
@@ -831,7 +830,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// <returns></returns>
         internal bool SetRefObjectChildPaths(List<string> correptedGrpObjects, string existingObjPath, string newPath)
         {
-            XDocument refFileConatiner = new XDocument();
+            XDocument refFileConatiner;
 
             List<string> RefObjectsList = new List<string>();
             try

@@ -834,7 +834,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     {
                         if (file.Extension.ToString().ToLower().Equals(".DAE".ToLower()) && !file.Name.ToLower().Equals(fileName.ToLower()))
                         {
-                            new FileInfo(file.FullName).Refresh();
                             // The read-only attribute is cleared first, because FileInfo.Delete
                             // throws on read-only files.
                             file.Attributes = FileAttributes.Normal;
@@ -1171,8 +1170,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         {
             try
             {
-                XDocument xDocument = new XDocument();
-                xDocument = XDocument.Parse(xmlFragment);
+                XDocument xDocument = XDocument.Parse(xmlFragment);
                 // Only the first DsObject element, matched by local name, is changed, whatever
                 // namespace it is in.
                 XElement dsNode = xDocument.Descendants().Where(x => x.Name.LocalName == "DsObject").FirstOrDefault();

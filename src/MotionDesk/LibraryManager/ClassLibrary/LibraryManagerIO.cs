@@ -66,7 +66,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             try
             {
 
-                double dsize = (double)size;
+                double dsize = size;
 
                 if (size < 1024)
                     return size.ToString() + " bytes";
@@ -215,10 +215,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                         foreach (FileInfo file in files)
                         {
 
-                            DirectoryInfo dInfo = new DirectoryInfo(file.DirectoryName);
-                            dInfo.Refresh();
-                            FileInfo fInfo1 = new FileInfo(file.FullName);
-                            fInfo1.Refresh();
                             // Clearing attributes lets a read-only file be copied over an existing
                             // target.
                             file.Attributes = FileAttributes.Normal;
@@ -538,8 +534,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     FileInfo[] fi = cDir.GetFiles();
                     foreach (FileInfo fInfo in fi)
                     {
-                        FileInfo fInfo1 = new FileInfo(fInfo.FullName);
-                        fInfo1.Refresh();
                         fInfo.Attributes = FileAttributes.Normal;
 
                         // Skips the file when a file named like the folder exists inside it.
@@ -807,10 +801,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                     {
                         targetFilePath = Path.Combine(Path.Combine(path, dir.Name), file.Name);
 
-                        DirectoryInfo dInfo = new DirectoryInfo(file.DirectoryName);
-                        dInfo.Refresh();
-                        FileInfo fInfo1 = new FileInfo(file.FullName);
-                        fInfo1.Refresh();
                         file.Attributes = FileAttributes.Normal;
                         
                         // Skips the copy when a file, not a folder, has the target folder's name.
@@ -852,8 +842,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
         /// </summary>
         private static void UpdateFilePathAttrInObjectFile(string filePath, string newFilePath)
         {
-          XDocument document = new XDocument();
-          document = XDocument.Load(filePath);
+          XDocument document = XDocument.Load(filePath);
 
 
             // An Attribute element without a name attribute throws here, and the copy leaves the

@@ -245,7 +245,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (!string.IsNullOrEmpty(xmlFragment))
                 {
-                    xdoc = new XDocument();
                     // Replacing the special characters present in the Xml fragment before parsing the XML box
                     xmlFragment = ReplaceSpecialCharactersInXmlFragment(xmlFragment);
                     xdoc = XDocument.Parse(xmlFragment);

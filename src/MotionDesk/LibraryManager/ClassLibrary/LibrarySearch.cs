@@ -135,7 +135,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (!string.IsNullOrEmpty(xmlFragment))
                 {
-                    xmlDocument = new XDocument();
                     xmlDocument = XDocument.Parse(xmlFragment);
                     var attributes = from elements in xmlDocument.Descendants()
                               where elements.Name.LocalName == "Attribute" &&
@@ -195,7 +194,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (!string.IsNullOrEmpty(xmlFragment) && !string.IsNullOrEmpty(attributeType))
                 {
-                    xmlDocument = new XDocument();
                     xmlDocument = XDocument.Parse(xmlFragment);
                     var attributes = from elements in xmlDocument.Descendants()
                                      where elements.Name.LocalName == "Attribute" &&
@@ -251,7 +249,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 if (!string.IsNullOrEmpty(defaultXmlFragment))
                 {
 
-                    xmlDocument = new XDocument();
                     xmlDocument = XDocument.Parse(defaultXmlFragment);
                     var attributesSet = from elements in xmlDocument.Descendants()
                                         where elements.Name.LocalName == "Attributes"
@@ -293,7 +290,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             {
                 if (!string.IsNullOrEmpty(defaultXmlFragment) && !string.IsNullOrEmpty(name))
                 {
-                    xmlDocument = new XDocument();
                     xmlDocument = XDocument.Parse(defaultXmlFragment);
                     var attributes = from elements in xmlDocument.Descendants()
                                      where elements.Name.LocalName == "Attributes"
@@ -429,7 +425,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 if (!string.IsNullOrEmpty(xmlFragment))
                 {
                     attributes = new List<string>();
-                    xmlDocument = new XDocument();
                     xmlDocument = XDocument.Parse(xmlFragment);
                     var attributesSet = from elements in xmlDocument.Descendants()
                                      where elements.Name.LocalName == "Attribute"
