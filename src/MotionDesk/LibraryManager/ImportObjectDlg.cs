@@ -302,7 +302,6 @@ namespace torneTec.MotionDesk.LibraryManager
                 if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
                 {
                     System.Int32 rowIndex = e.RowIndex;
-                    System.Int32 columnIndex = e.ColumnIndex;
                     DataGridView dgv = sender as DataGridView;
                     int buttonWidthFromGridBorder = dgv.Columns[e.ColumnIndex].DefaultCellStyle.Padding.Left;
                     Rectangle rect = dgv.GetCellDisplayRectangle(e.ColumnIndex,
@@ -435,8 +434,6 @@ namespace torneTec.MotionDesk.LibraryManager
                     }
                     if (this.gbxKeyword.Visible == true)
                     {
-                        System.Int32 specifiedRowIndex = this.dgvImportObjects.CurrentCell.RowIndex;
-                        System.Int32 specifiedRowHeight = this.dgvImportObjects.CurrentCell.Size.Height;
                         this.gbxKeyword.Location = new Point(oPoint.X + 11, oPoint.Y + 84);
                         this.gbxKeyword.Focus();
                         chkLstBx.SelectedIndex = -1;
@@ -892,8 +889,6 @@ namespace torneTec.MotionDesk.LibraryManager
                             Rectangle oRectangle = this.dgvImportObjects.GetCellDisplayRectangle(this.dgvImportObjects.CurrentCell.ColumnIndex,
                                                                        this.dgvImportObjects.CurrentCell.RowIndex, true);
                             Point oPoint = oRectangle.Location;
-                            System.Int32 specifiedRowIndex = this.dgvImportObjects.CurrentCell.RowIndex;
-                            System.Int32 specifiedRowHeight = this.dgvImportObjects.CurrentCell.Size.Height;
                             this.selectedRowIndx = this.dgvImportObjects.CurrentCell.RowIndex;
                             // The panel's check marks are rebuilt from the cell's ";"-separated
                             // list. Example: "Car;Red" checks exactly those two entries.
@@ -1070,10 +1065,10 @@ namespace torneTec.MotionDesk.LibraryManager
         }
 
         //Function to Enable or Disable
-        private void EnableDisableControls(int num)
+        private void EnableDisableControls(int state)
         {
 
-            switch (num)
+            switch (state)
             {
                 case 1:
                     int checkedCnt = 0;

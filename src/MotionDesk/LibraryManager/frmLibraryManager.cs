@@ -3118,9 +3118,9 @@ namespace torneTec.MotionDesk.LibraryManager
         /// Enable/Disabled the control based on the selected items state.
         /// </summary>
         /// <param name="num"></param>
-        private void EnableDisableControls(int num)
+        private void EnableDisableControls(int controlState)
         {
-            switch (num)
+            switch (controlState)
             {
                 case (int)ControlState.Clear:
                     xGrid.SelectedObjects = null;
