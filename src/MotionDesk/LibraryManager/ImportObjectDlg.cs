@@ -174,7 +174,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     }
                     else
                     {
-                        this.txtCreateNewKey.Text = string.Empty; ;
+                        this.txtCreateNewKey.Text = string.Empty;
                         MessageManager.Instance.Submit(new torneTec.Messages.IDS_WARNING_KEYWORDS_EXISTS());
                     }
                 }
@@ -1015,7 +1015,7 @@ namespace torneTec.MotionDesk.LibraryManager
                 selectSaveDir.PopulateDirectoryView();
 
                 selectSaveDir.StartPosition = FormStartPosition.CenterParent;
-                selectSaveDir.Owner = (Form)this;
+                selectSaveDir.Owner = this;
                 selectSaveDir.ShowDialog();
                 // importWithSubFolders is read later by AddRow. It must be set before AddRow runs,
                 // and AddRow clears it again.
@@ -1036,7 +1036,7 @@ namespace torneTec.MotionDesk.LibraryManager
                     {
                         this.libMngUtl.recursive = true;
                         allSelectedFilePaths = this.libMng.ListFilesFromFolder(selectSaveDir.dirCutomerObjects.SelectedNode.Tag.ToString());
-                        this.libMngUtl.recursive = false; ;
+                        this.libMngUtl.recursive = false;
                     }
                     else
                     {

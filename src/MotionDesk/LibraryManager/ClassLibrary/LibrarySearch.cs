@@ -450,7 +450,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
             }
             catch (Exception)
             {
-                return null; ;
+                return null;
             }
             return attributes;
         }      
