@@ -235,7 +235,6 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
 
             for (int i = 0; i < xnList.Count; i++)
             {
-                XmlAttributeCollection xac = xnList[i].Attributes;
                 // Takes the text of the first child, so an empty Keyword element throws and makes
                 // GetKeywords return an empty list.
                 keywordList.Add(xnList[i].FirstChild.InnerText);

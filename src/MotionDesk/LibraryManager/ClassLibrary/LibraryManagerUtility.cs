@@ -32,32 +32,32 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 {
                     //// Array for lastindex
                     int[] lastIndex = new int[dgv.Rows.Count];
-                    int tmp;
+                    int rowIndex;
                     int count = 0;
                     
                     // Each entry defaults to -1, which means "remove". A kept row stores its own
                     // index instead.
-                    for (tmp = 0; tmp < dgv.Rows.Count; tmp++)
+                    for (rowIndex = 0; rowIndex < dgv.Rows.Count; rowIndex++)
                     {
-                        lastIndex[tmp] = -1;
+                        lastIndex[rowIndex] = -1;
                     }
 
-                    for (tmp = 0; tmp < dgv.Rows.Count; tmp++)
+                    for (rowIndex = 0; rowIndex < dgv.Rows.Count; rowIndex++)
                     {
-                        if (dgv.Rows[tmp].Cells[5].Value.ToString() != "Succeeded")
+                        if (dgv.Rows[rowIndex].Cells[5].Value.ToString() != "Succeeded")
                         {
-                            lastIndex[tmp] = tmp;
+                            lastIndex[rowIndex] = rowIndex;
                         }
                     }
 
                     // Each removal shifts the later rows up by one, so the original index is
                     // reduced by the number of rows already removed. Example: with rows 0..3 and
                     // rows 1 and 2 succeeded, RemoveAt(1) runs and then RemoveAt(2 - 1).
-                    for (tmp = 0; tmp < lastIndex.Length; tmp++)
+                    for (rowIndex = 0; rowIndex < lastIndex.Length; rowIndex++)
                     {
-                        if (lastIndex[tmp] == -1)
+                        if (lastIndex[rowIndex] == -1)
                         {
-                            dgv.Rows.RemoveAt(tmp - count);
+                            dgv.Rows.RemoveAt(rowIndex - count);
                             count++;
                         }
                     }
