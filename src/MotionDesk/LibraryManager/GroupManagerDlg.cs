@@ -69,7 +69,7 @@ namespace torneTec.MotionDesk.LibraryManager
             if (txtCreateNewGroup.Text.Length == 0)
             {
                 // Textbox is empty - then Space in the textbox is handled
-                e.Handled = (e.KeyChar == 0x20);
+                e.Handled = (e.KeyChar == ' ');
             }
         }
 
