@@ -45,30 +45,30 @@ namespace torneTec.MotionDesk.LibraryManager
             imageList.ColorDepth = ColorDepth.Depth16Bit;
             try
             {
-                DirectoryInfo drinf;
+                DirectoryInfo directory;
                 string systemtree = string.Empty;
                 char[] separator = new char[1] { '\\' };
 
-                string[] find = parentNode.FullPath.Split(separator);
+                string[] pathParts = parentNode.FullPath.Split(separator);
 
                 // A node's FullPath under the Desktop root begins with that root's text,
                 // "Desktop", which is not a real path, so the rest of the segments are appended to
                 // the actual desktop folder. For example, "Desktop\A\B" becomes "<desktop>\A\B\".
-                if (find.GetValue(0).ToString() == "Desktop")
+                if (pathParts.GetValue(0).ToString() == "Desktop")
                 {
                     systemtree = Microsoft.VisualBasic.FileIO.SpecialDirectories.Desktop + "\\";
-                    for (int i = 1; i < find.Length; i++)
+                    for (int i = 1; i < pathParts.Length; i++)
                     {
-                        systemtree = systemtree + find[i] + "\\";
+                        systemtree = systemtree + pathParts[i] + "\\";
 
                     }
-                    drinf = new DirectoryInfo(systemtree);
+                    directory = new DirectoryInfo(systemtree);
 
                 }
                 else
                 {
                     // The Tag holds the drive's or folder's real path.
-                    drinf = new DirectoryInfo(parentNode.Tag.ToString());
+                    directory = new DirectoryInfo(parentNode.Tag.ToString());
 
                 }
 
@@ -77,7 +77,7 @@ namespace torneTec.MotionDesk.LibraryManager
                 // swallows it, leaving the node unchanged.
                 parentNode.Nodes[0].Remove();
 
-                foreach (DirectoryInfo dir in drinf.GetDirectories())
+                foreach (DirectoryInfo dir in directory.GetDirectories())
                 {
 
                     if (dir.Name != "Grouped Objects")
