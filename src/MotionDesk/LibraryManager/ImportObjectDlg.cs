@@ -1072,19 +1072,19 @@ namespace torneTec.MotionDesk.LibraryManager
             {
                 case 1:
                     int checkedCnt = 0;
-                    bool blIsTrue = false;
+                    bool isAnyRowSelected = false;
                     for (System.Int32 enableCnt = 0; enableCnt < this.dgvImportObjects.Rows.Count; enableCnt++)
                     {
                         // Select values may be the string "true" from AddRow or a bool from the
                         // check box, so both are compared as text, ignoring case.
                         if (StringComparer.CurrentCultureIgnoreCase.Compare(this.dgvImportObjects.Rows[enableCnt].Cells[ColumnSelect].Value.ToString(), true.ToString()) == 0)
                         {
-                            blIsTrue = true;
+                            isAnyRowSelected = true;
                             checkedCnt++;
                         }
                     }
 
-                    if (blIsTrue)
+                    if (isAnyRowSelected)
                     {
                         this.libMng.EnableButton(this.btnlmportSelected);
                         this.libMng.EnableButton(this.btnUnSelectAll);
