@@ -256,7 +256,7 @@ namespace torneTec.MotionDesk.LibraryManager.ClassLibrary
                 {
                     for (int i = 0; i < keywordList.Count; i++)
                     {
-                        if (String.Equals(keywordList[i].ToString(), strKeyword, StringComparison.OrdinalIgnoreCase))
+                        if (String.Equals(keywordList[i], strKeyword, StringComparison.OrdinalIgnoreCase))
                         {
                             found = true;
                         }
